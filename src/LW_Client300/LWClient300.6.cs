@@ -1,0 +1,3 @@
+namespace LW_Client300
+{
+}
