@@ -611,7 +611,8 @@ namespace LW_Client300
       {
         driveLetter.Get();
       }
-      catch(ManagementException)
+      // Mono has no WMI and throws NotImplementedException, which takes the same fallback.
+      catch(Exception ex) when (ex is ManagementException || ex is NotImplementedException)
       {
         return "";
       }
