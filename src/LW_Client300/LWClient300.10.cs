@@ -1,5 +1,4 @@
 using BRATEVEL.BTD.AnyClient;
-using BRATEVEL.BTD.Client300;
 using BRATEVEL.BTD.Common;
 using BRATEVEL.Common;
 using LW_Client300.Properties;
@@ -17,7 +16,6 @@ using System.Runtime.CompilerServices;
 using System.Security.Cryptography;
 using System.Text;
 using System.Windows.Forms;
-using static BRATEVEL.BTD.AnyClient.LoggingOptionsClass;
 
 namespace LW_Client300
 {

@@ -7,10 +7,7 @@ using System.Drawing.Drawing2D;
 using System.Windows.Forms;
 
 using BRATEVEL.Common;
-using BRATEVEL.Common.CommsSocket;
 using BRATEVEL.BTD.Common;
-using BRATEVEL.BTD.LW;
-using BRATEVEL.BTD.MapClient2;
 using BRATEVEL.BTD.Server;
 using BRATEVEL.BTD.RawCommands;
 using XMLClient300Settings = BRATEVEL.XMLClient300Settings;

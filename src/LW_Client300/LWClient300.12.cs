@@ -1,7 +1,5 @@
 using BRATEVEL.BTD.AnyClient;
-using BRATEVEL.BTD.BTD300;
 using BRATEVEL.BTD.Common;
-using LightningWorksClient300;
 using System;
 using System.Windows.Forms;
 using Timer = System.Windows.Forms.Timer;

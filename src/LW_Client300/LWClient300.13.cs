@@ -7,14 +7,12 @@ using System.Management;
 //Application specific usings
 using BRATEVEL.BTD.AnyClient;       //NCI stuff
 using BRATEVEL.BTD.Common;          //BRATEVEL.BTD.Common
-using BRATEVEL.BTD.Client300;       // BRATEVEL.BTD Shared libraries
 
 
 
 using static System.Net.Mime.MediaTypeNames;
 using System.Data.SQLite;
 using System.Resources;
-using static BRATEVEL.BTD.Common.SCF;
 
 namespace LW_Client300
 {

@@ -5,7 +5,6 @@ using System.Xml.Serialization;
 using System.IO;
 using BRATEVEL.BTD.Common;
 using BRATEVEL.BTD.AnyClient;
-using BRATEVEL.BTD.ServerIf;
 using System.Media;
 using System.Drawing;
 using Timer = System.Timers.Timer;
@@ -13,8 +12,6 @@ using System.Threading;
 using System.Collections.Concurrent;
 using System.Data.SQLite;
 using System.Management;
-using LightningBoltIcon;
-using BRATEVEL.BTD.AntennaStatus;
 
 namespace LW_Client300
 {

@@ -9,14 +9,6 @@ using System.Threading;
 using System.Windows.Forms;
 using System.Xml.Serialization;
 using BRATEVEL.BTD.AnyClient;
-using BRATEVEL.BTD.AnyClient.Commands;
-using BRATEVEL.BTD.AnyClient.Commands.AlarmSettings;
-using BRATEVEL.BTD.AnyClient.Commands.AutomaticDataReports;
-using BRATEVEL.BTD.AnyClient.Commands.BTDClient;
-using BRATEVEL.BTD.AnyClient.Commands.BTDServer;
-using BRATEVEL.BTD.AnyClient.Commands.BTDSetup;
-using BRATEVEL.BTD.AnyClient.Commands.FlashAndSensorStats;
-using BRATEVEL.BTD.AnyClient.Messages;
 using BRATEVEL.BTD.Common;
 
 

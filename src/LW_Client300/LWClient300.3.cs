@@ -2,11 +2,6 @@ namespace LW_Client300
 {
     using BRATEVEL.BTD.AnyClient;
     using BRATEVEL.BTD.Common;
-    using BRATEVEL.Communications;
-    using BRATEVEL.Database;
-    using BRATEVEL.Languages;
-    using BRATEVEL.Utility;
-    using BRATEVEL.ScriptReading;
 
     using System;
     using System.IO.Ports;
@@ -15,7 +10,6 @@ namespace LW_Client300
     using System.Media;
     using System.Windows.Forms;
 
-    using AnyClientPersistence;
     using System.Drawing;
     using System.Xml.Serialization;
     using System.Data.SQLite;

@@ -867,7 +867,7 @@ namespace LW_Client300
 			this.ReplayFile();
 			this.CheckBTDState();
 			this.BTDSeqCheckTimeOuts();
-			BRATEVEL.BTD.AnyClient.BTDNVRam btdnvram = this._bTDNVRam;
+			BTDNVRam btdnvram = this._bTDNVRam;
 			if (btdnvram != null)
 			{
 				btdnvram.CheckTimeOuts();

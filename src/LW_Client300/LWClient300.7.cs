@@ -7,7 +7,6 @@ using System.Net.Sockets;
 using System.Windows.Forms;
 using BRATEVEL.BTD;
 using BRATEVEL.BTD.AnyClient;
-using BRATEVEL.BTD.AnyClient.FlashDataSource;
 using BRATEVEL.BTD.Common;
 using BRATEVEL.BTD.Server;
 using BRATEVEL.Common;

@@ -10,7 +10,6 @@ using System.Windows.Forms;
 using Microsoft.Win32;
 using BRATEVEL.BTD.AnyClient;
 using BRATEVEL.BTD.Common;
-using BRATEVEL.BTD.Common.MappingTools;
 using BRATEVEL.Common;
 
 namespace LW_Client300

@@ -7,20 +7,14 @@ using System.Net.Sockets;
 using System.Data.SQLite;
 
 using BRATEVEL.Common;
-using BRATEVEL.Core;
-using BRATEVEL.USB;
-using BRATEVEL.LWSimulator;
-using BRATEVEL.Compression;
 
 using BRATEVEL.BTD.AnyClient;
 using BRATEVEL.BTD.Common;
 using BRATEVEL.BTD.Server;
-using BRATEVEL.BTD.AnyClient.MapInfo;
-using BRATEVEL.BTD.AnyClient.MapInfoSite;
-using BRATEVEL.BTD.AnyClient.MapInfoERGIS;
 
 using BRATEVEL.XMLClient300Settings;
 using BRATEVEL.BTD.NetworkSettings;
+using BRATEVEL.VALRETEC.AnyClient;
 using System.IO.Packaging;
 using System.Threading;
 using System.Globalization;

@@ -12,7 +12,6 @@ using BRATEVEL.BTD.RawCommands;
 using BRATEVEL.BTD.Server;
 using BRATEVEL.Common;
 using BRATEVEL.XMLClient300Settings;
-using BTD.RawCommands;
 
 namespace LW_Client300
 {
@@ -455,7 +454,6 @@ namespace LW_Client300
         private RadioButton ReadbackSourceBTD300RawRadioButton;
         private RadioButton ReadbackSourceClientDBRadioButton;
         private RadioButton ReadbackSourceClientTextRadioButton;
-        private string _bTDScriptForClipboard;
 
         /*
          * Event handlers and functions which are executed as a result of

@@ -16,12 +16,10 @@ using System.Xml.Serialization;
 
 using BRATEVEL.BTD.AnyClient;
 using BRATEVEL.BTD.Common;
-using BRATEVEL.BTD.Map;
 
 using Timer = System.Timers.Timer;
 using System.Globalization;
 using LW_Client300.Properties;
-using BRATEVEL.BTD.Client300;
 using ComboBox = System.Windows.Forms.ComboBox;
 
 namespace LW_Client300

@@ -224,7 +224,7 @@ namespace BRATEVEL.Common
     /// Read a string returns the default value if section or key is not present
     /// </summary>
     /// <param name="Init">If true and key is not found, write the default to the .ini file</param>
-    public string ReadString(string Section, string Key, string Default, bool Init)
+    public string ReadString(string Section, string Key, string Default, bool Init = false)
     {
       byte[] result = new byte[maxReadLen];
       ASCIIEncoding ASCII = new ASCIIEncoding();
@@ -253,7 +253,7 @@ namespace BRATEVEL.Common
       }
     }
 
-    public string ReadStringAnsi(string Section, string Key, string Default, bool Init)
+    public string ReadStringAnsi(string Section, string Key, string Default, bool Init = false)
     {
       StringBuilder output = new StringBuilder(maxReadLen);
       int size = GetPrivateProfileString(Section, Key, string.Empty, output, output.Capacity, iniFilePath);
@@ -280,7 +280,7 @@ namespace BRATEVEL.Common
     /// <summary>
     /// Same missing and empty handling as ReadString.
     /// </summary>
-    public string ReadStringUnicode(string Section, string Key, string Default, bool Init)
+    public string ReadStringUnicode(string Section, string Key, string Default, bool Init = false)
     {
       StringBuilder output = new StringBuilder(maxReadLen);
       int size = GetPrivateProfileStringW(Section, Key, string.Empty, output, output.Capacity, iniFilePath);
@@ -318,7 +318,7 @@ namespace BRATEVEL.Common
     /// false, off, no or 0 for false
     /// any other value returns the default
     /// </summary>
-    public bool ReadBool(string Section, string Key, bool Default, bool Init)
+    public bool ReadBool(string Section, string Key, bool Default, bool Init = false)
     {
       string DefaultStr;
       if (Default == true)
@@ -370,7 +370,7 @@ namespace BRATEVEL.Common
     /// Init tells us whether or not to write the key/section if not already present
     /// Default is returned if no existing value is present or if the value can't be parsed (e.g. negative decimal)
     /// </summary>
-    public int ReadInt(string Section, string Key, int Default, bool Init)
+    public int ReadInt(string Section, string Key, int Default, bool Init = false)
     {
       string ReadStr;
       int Result;

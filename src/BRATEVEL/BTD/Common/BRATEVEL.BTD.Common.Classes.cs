@@ -146,7 +146,31 @@ namespace BRATEVEL.BTD.Common
             /// <summary>
             /// DFPIC1
             /// </summary>
-            DFPIC1 = 7
+            DFPIC1 = 7,
+            /// <summary>
+            /// RF sample data, the last module ID
+            /// </summary>
+            RFSampledata = 8
         }
+
+        /// <summary>
+        /// Base station modules
+        /// </summary>
+        public enum BSModules
+        {
+            /// <summary>
+            /// Base station main module, whose serial number the activation code is for
+            /// </summary>
+            BSMain = (int)InfoModuleIDs.BS
+        }
+    }
+
+    /// <summary>
+    /// The modules the About dialog shows, as indexes into ModuleInfo.ModuleInfos
+    /// </summary>
+    public enum ModuleIndex
+    {
+        miBTD = (int)ModuleInfo.InfoModuleIDs.BS,
+        miServer = (int)ModuleInfo.InfoModuleIDs.UICS
     }
 }

@@ -30,6 +30,20 @@ namespace BRATEVEL.BTD.Common
 		/// reports therefore reach only the console by default.
 		/// </summary>
 		public const ushort CategoryAllButLogging = 0xFFFF - 2;
+
+		/// <summary>
+		/// The levels the server connection logs at, as SW debug log categories: debug levels are the
+		/// server's rx, tx and terminal traffic.
+		/// </summary>
+		public static class ErrorLevel
+		{
+			public const ushort Serious = (ushort)SwDebug.LogCategories.UnhandledError;
+			public const ushort Normal = (ushort)SwDebug.LogCategories.ServerIOError;
+			public const ushort Debug = (ushort)SwDebug.LogCategories.ServerRx;
+			public const ushort Debug1 = (ushort)SwDebug.LogCategories.ServerTx;
+			public const ushort Debug2 = (ushort)SwDebug.LogCategories.ServerRxTerminal;
+			public const ushort Debug3 = (ushort)SwDebug.LogCategories.ServerTxTerminal;
+		}
 		
 		public int AutoNewFilePeriodSeconds;  // Automatically start a new log file at 0, this many seconds and so on. If 0, manual new log files are required. Must be a whole 60 second boundary
 		private DateTime currentLogFileTime;

@@ -4,7 +4,6 @@ using System.Collections.Specialized;
 using System.IO;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
-using BRATEVEL.BTD.Common.LanguageClasses;
 
 namespace BRATEVEL.BTD.Common
 {

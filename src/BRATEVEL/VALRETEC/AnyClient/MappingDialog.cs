@@ -6,7 +6,8 @@ namespace BRATEVEL.VALRETEC.AnyClient
     using System.Diagnostics.CodeAnalysis;
     using System.Drawing;
     using System.Windows.Forms;
-    using BRATEVEL.VALRETEC.Common;
+    using BRATEVEL.BTD.AnyClient;
+    using BRATEVEL.BTD.Common;
     using BRATEVEL.Common;
     using System.Threading;
     using System.Globalization;
@@ -121,17 +122,17 @@ namespace BRATEVEL.VALRETEC.AnyClient
                     // Minimum is the lowest range in whole miles plus NoOfRanges - 1. For example,
                     // 5 plus 4 ranges gives a minimum of 8. Only the up-down for _generateUnits is
                     // set up; the others receive converted values from the handlers.
-                    ControlHelpers.SetupUpDownControl(DistantRangeMilesNumericUpDown, (decimal)(Units.DamToMilesInt(VALRETECModel.RangeMinDam) + (VALRETECModel.NoOfRanges - 1)),
-                        (decimal)Units.DamToMilesInt(VALRETECModel.RangeMaxDam), (decimal)Units.DamToMilesInt(_initDistantRangeDam), ref dummy);
+                    ControlHelpers.SetupUpDownControl(DistantRangeMilesNumericUpDown, (decimal)(Units.DamToMilesInt(BTDModel.RangeMinDam) + (BTDModel.NoOfRanges - 1)),
+                        (decimal)Units.DamToMilesInt(BTDModel.RangeMaxDam), (decimal)Units.DamToMilesInt(_initDistantRangeDam), ref dummy);
                     break;
                 case DistanceUnits.NM:
-                    ControlHelpers.SetupUpDownControl(DistantRangeNMNumericUpDown, (decimal)(Units.DamToNMInt(VALRETECModel.RangeMinDam) + (VALRETECModel.NoOfRanges - 1)),
-                        (decimal)Units.DamToNMInt(VALRETECModel.RangeMaxDam), (decimal)Units.DamToNMInt(_initDistantRangeDam), ref dummy);
+                    ControlHelpers.SetupUpDownControl(DistantRangeNMNumericUpDown, (decimal)(Units.DamToNMInt(BTDModel.RangeMinDam) + (BTDModel.NoOfRanges - 1)),
+                        (decimal)Units.DamToNMInt(BTDModel.RangeMaxDam), (decimal)Units.DamToNMInt(_initDistantRangeDam), ref dummy);
                     break;
                 case DistanceUnits.km:
                 default:
-                    ControlHelpers.SetupUpDownControl(DistantRangeKmNumericUpDown, (decimal)(Units.DamToKmInt(VALRETECModel.RangeMinDam) + (VALRETECModel.NoOfRanges - 1)),
-                    (decimal)Units.DamToKmInt(VALRETECModel.RangeMaxDam), (decimal)Units.DamToKmInt(_initDistantRangeDam), ref dummy);            
+                    ControlHelpers.SetupUpDownControl(DistantRangeKmNumericUpDown, (decimal)(Units.DamToKmInt(BTDModel.RangeMinDam) + (BTDModel.NoOfRanges - 1)),
+                    (decimal)Units.DamToKmInt(BTDModel.RangeMaxDam), (decimal)Units.DamToKmInt(_initDistantRangeDam), ref dummy);            
                     break;
             }
             // Delay calling LoadCachedMap until all params have been initialised
@@ -140,7 +141,7 @@ namespace BRATEVEL.VALRETEC.AnyClient
             // Without NM, the NM column is hidden. The map-width column moves into its slot and
             // the form shrinks by the gap. With the designer positions, 477 - 327 shrinks it by
             // 150 px.
-            if (!VALRETECModel.AllowNM)
+            if (!BTDModel.AllowNM)
             {
                 DistantRangeNMNumericUpDown.Visible = false;
                 DistantRangeNMLabel.Visible = false;
@@ -850,9 +851,9 @@ namespace BRATEVEL.VALRETEC.AnyClient
             ControlTranslate(DownloadMapsCheckBox);
             ControlTranslate(LatitudeLabel);
             ControlTranslate(LongitudeLabel);
-            // VALRETEC200 uses the "Distant Range" wording; every other model uses "Far Distant
+            // BTD200 uses the "Distant Range" wording; every other model uses "Far Distant
             // Range".
-            if (VALRETECModel.Model == VALRETECModel.SensorModels.VALRETEC200)
+            if (BTDModel.Model == BTDModel.SensorModels.BTD200)
             {
                 DistantRangeKmLabel.Text = Translate("DistantRangeKmLabel");
                 DistantRangeMilesLabel.Text = Translate("DistantRangeMilesLabel");
