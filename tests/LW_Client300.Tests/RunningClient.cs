@@ -1,0 +1,173 @@
+using System;
+using System.Collections.Generic;
+using System.Diagnostics;
+using System.IO;
+using System.Reflection;
+using System.Threading;
+using System.Windows.Forms;
+using LW_Client300;
+
+/// <summary>
+/// The program's main window as Program.Main starts it, with its own data folder holding the shipped
+/// language database, optionally against the server stand-in on loopback. Message boxes and modal
+/// dialogs are answered from a timer, as a user would, and recorded.
+/// </summary>
+public sealed class RunningClient : IDisposable
+{
+    static readonly BindingFlags Any = BindingFlags.Instance | BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic;
+    public readonly LWClient300 Form;
+    public readonly string DataFolder;
+    /// <summary>"caption: text" of every message box shown.</summary>
+    public readonly List<string> Messages = new List<string>();
+    /// <summary>Answers a modal dialog or message box; returns false to leave it to the default (first button).</summary>
+    public Func<Form, bool> DialogHandler;
+    readonly HashSet<Form> handled = new HashSet<Form>();
+    readonly System.Windows.Forms.Timer dialogTimer = new System.Windows.Forms.Timer { Interval = 50 };
+    Process server;
+
+    public RunningClient(string serverArgs = null)
+    {
+        string suffix = "test" + Guid.NewGuid().ToString("N").Substring(0, 8);
+        DataFolder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), Application.CompanyName, Application.ProductName + "-" + suffix);
+        Directory.CreateDirectory(DataFolder);
+        File.Copy(Path.Combine(Bin, "languages.db"), Path.Combine(DataFolder, "languages.db"));
+        if (serverArgs != null)
+            StartServer(serverArgs);
+        dialogTimer.Tick += (s, e) => AnswerDialogs();
+        dialogTimer.Start();
+        Form = new LWClient300(suffix);
+        Form.Show();
+        Pump(() => Get<object>("_messageHandling") != null, 20000);
+    }
+
+    public static string Bin { get { return Path.GetDirectoryName(typeof(RunningClient).Assembly.Location); } }
+
+    public void StartServer(string serverArgs)
+    {
+        server = Process.Start(new ProcessStartInfo("mono", "LWServerStub.exe " + serverArgs) { WorkingDirectory = Bin, UseShellExecute = false, RedirectStandardOutput = true });
+        server.OutputDataReceived += (s, e) => { lock (ServerOutput) ServerOutput.Add(e.Data); };
+        server.BeginOutputReadLine();
+    }
+
+    public readonly List<string> ServerOutput = new List<string>();
+
+    public void StopServer()
+    {
+        if (server != null && !server.HasExited)
+            server.Kill();
+        server?.WaitForExit();
+        server = null;
+    }
+
+    /// <summary>Connects through the program's own UDP discovery and waits for the configuration.</summary>
+    public void WaitConnected()
+    {
+        Assert(Pump(() => Form.AppState == LWClient300.AppStates.CONNECTED && Get<bool>("_btdConnected"), 30000), "not connected");
+    }
+
+    public void Licence(bool activated) { Set("LicenceActivated", activated); }
+
+    public bool Pump(Func<bool> until, int timeoutMs = 10000)
+    {
+        var sw = Stopwatch.StartNew();
+        while (!until())
+        {
+            if (sw.ElapsedMilliseconds > timeoutMs)
+                return false;
+            Application.DoEvents();
+            Thread.Sleep(10);
+        }
+        return true;
+    }
+
+    public void Wait(int ms) { Pump(() => false, ms); }
+
+    void AnswerDialogs()
+    {
+        foreach (Form f in new List<Form>(ToList(Application.OpenForms)))
+        {
+            if (!f.Modal || handled.Contains(f))
+                continue;
+            handled.Add(f);
+            FieldInfo text = f.GetType().GetField("msgbox_text", Any);
+            if (text != null)
+                lock (Messages) Messages.Add(f.Text + ": " + text.GetValue(f));
+            if (DialogHandler != null && DialogHandler(f))
+                continue;
+            Click(f, null);
+        }
+    }
+
+    static IEnumerable<Form> ToList(FormCollection forms) { foreach (Form f in forms) yield return f; }
+
+    /// <summary>Clicks the button with the given text, or the first button when text is null.</summary>
+    public static void Click(Control parent, string text)
+    {
+        foreach (Button b in Buttons(parent))
+            if (text == null || b.Text == text)
+            {
+                b.PerformClick();
+                return;
+            }
+        throw new InvalidOperationException("no button " + text);
+    }
+
+    static IEnumerable<Button> Buttons(Control parent)
+    {
+        foreach (Control c in parent.Controls)
+        {
+            if (c is Button)
+                yield return (Button)c;
+            foreach (Button b in Buttons(c))
+                yield return b;
+        }
+    }
+
+    public object Call(string method, params object[] args)
+    {
+        return Form.GetType().GetMethod(method, Any).Invoke(Form, args);
+    }
+
+    /// <summary>Runs a control's event handler as a click or change does.</summary>
+    public void Handler(string method) { Call(method, null, EventArgs.Empty); }
+
+    public T Get<T>(string name) { return (T)Member(Form, name); }
+
+    public void Set(string name, object value)
+    {
+        FieldInfo f = Form.GetType().GetField(name, Any);
+        if (f != null) f.SetValue(Form, value);
+        else Form.GetType().GetProperty(name, Any).SetValue(Form, value);
+    }
+
+    public static object Member(object o, string name)
+    {
+        FieldInfo f = o.GetType().GetField(name, Any);
+        return f != null ? f.GetValue(o) : o.GetType().GetProperty(name, Any).GetValue(o);
+    }
+
+    public bool SawMessage(string part)
+    {
+        lock (Messages) return Messages.Exists(m => m.Contains(part));
+    }
+
+    public bool ServerSaw(string part)
+    {
+        lock (ServerOutput) return ServerOutput.Exists(m => m != null && m.Contains(part));
+    }
+
+    static void Assert(bool ok, string what) { if (!ok) throw new Exception(what); }
+
+    public void Dispose()
+    {
+        if (!Form.IsDisposed)
+        {
+            Form.Close();
+            Pump(() => Form.IsDisposed || !Form.Visible, 5000);
+            Form.Dispose();
+        }
+        dialogTimer.Stop();
+        StopServer();
+        try { Directory.Delete(DataFolder, true); } catch (IOException) { }
+    }
+}
