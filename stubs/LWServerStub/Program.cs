@@ -6,8 +6,9 @@
 // with a plain PNG on a loopback HTTP port. Framing, CRC and password hashing are the client's own
 // (LWServer.NetMessageEncode, BratevelCRC, PasswordHash).
 //
-// mono LWServerStub.exe [--port 25367] [--broadcast-port 25367] [--admin-password PW]
-//     [--users user:password,...] [--max-clients N] [--http-port N] [--serial S]
+// mono LWServerStub.exe [--port 25367] [--broadcast-port 25367] [--admin-password admin]
+//     [--users user:password,...] [--max-clients 10] [--http-port 25368 (0 = no map server)] [--serial SIM0001]
+// Without --users any network user is accepted. One line per connection and command goes to stdout.
 
 using System;
 using System.Collections.Generic;

@@ -115,7 +115,7 @@ public class ServerStandInTests
 
             Assert.True(WaitFor(actions, "CONNECT-ACCEPT") != null, "no CONNECT-ACCEPT; stand-in said:\n" + output);
             Assert.Equal("BTD-CONFIG300,True", WaitFor(actions, "BTD-CONFIG300"));
-            Assert.Equal(5556, actions.Config.fdRange);
+            Assert.Equal(51.485836, actions.Config.latitude);
             Assert.Equal(128, actions.Config.configFlags);
             Assert.True(actions.Server.FullyConnected);
             string status = WaitFor(actions, "NFDATA300:");
