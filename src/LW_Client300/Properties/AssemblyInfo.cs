@@ -1,4 +1,5 @@
 using System.Reflection;
+using System.Runtime.CompilerServices;
 using System.Runtime.InteropServices;
 using BRATEVEL.Assembly;
 
@@ -12,3 +13,4 @@ using BRATEVEL.Assembly;
 [assembly: AssemblyFileVersion("3.0.0.0")]
 [assembly: AssemblyPartNumber("LWC300")]
 [assembly: AssemblyAppBuildDate("2026-08-01")]
+[assembly: InternalsVisibleTo("LW_Client300.Tests")]

@@ -38,6 +38,17 @@ namespace BRATEVEL.BTD.Common
             languageStrings.GenericAddDefault("InstallLanguage", "Message box caption", "Install Language");
             languageStrings.GenericAddDefault("InvalidLanguageFile", "Error message", "Invalid language file");
             languageStrings.GenericAddDefault("LanguageCopyError", "Error message", "Language file copy error");
+            languageStrings.GenericAddDefault("FileToolStripMenuItem", "Menu", "File");
+            languageStrings.GenericAddDefault("FileNetworkToolStripMenuItem", "Menu item", "Network");
+            languageStrings.GenericAddDefault("FileMappingToolStripMenuItem", "Menu item", "Mapping");
+            languageStrings.GenericAddDefault("FileExitToolStripMenuItem", "Menu item", "Exit");
+            languageStrings.GenericAddDefault("HelpToolStripMenuItem", "Menu", "Help");
+            languageStrings.GenericAddDefault("HelpAboutToolStripMenuItem", "Menu item", "About");
+            languageStrings.GenericAddDefault("HelpInstallUpdatedLanguageFileToolStripMenuItem", "Menu item", "Install Updated Language File");
+            languageStrings.GenericAddDefault("OkButton", "Button", "OK");
+            languageStrings.GenericAddDefault("EscCancelButton", "Button", "Cancel");
+            languageStrings.GenericAddDefault("UserNameLabel", "Label", "User Name");
+            languageStrings.GenericAddDefault("PasswordLabel", "Label", "Password");
         }
     }
 }

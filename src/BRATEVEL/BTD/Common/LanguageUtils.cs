@@ -620,7 +620,7 @@ namespace BRATEVEL.BTD.Common
             {
                 // Include paths are relative to the project folder, so Properties files are
                 // skipped by their folder prefix.
-                if (fileName.StartsWith(@"Properties\", StringComparison.InvariantCultureIgnoreCase))
+                if (fileName.StartsWith("Properties" + Path.DirectorySeparatorChar, StringComparison.InvariantCultureIgnoreCase))
                     continue;
 
                 if (!File.Exists(Path.Combine(s, fileName)))
@@ -636,7 +636,7 @@ namespace BRATEVEL.BTD.Common
             foreach (string fileName in csFiles)
             {
 
-                if (fileName.StartsWith(@"Properties\", StringComparison.InvariantCultureIgnoreCase))
+                if (fileName.StartsWith("Properties" + Path.DirectorySeparatorChar, StringComparison.InvariantCultureIgnoreCase))
                     continue;
 
                 if (!File.Exists(Path.Combine(s, fileName)))
@@ -696,8 +696,10 @@ namespace BRATEVEL.BTD.Common
 
                         MatchCollection matches = compileIncludeRegExpr.Matches(lineString);
 
+                        // Include paths use Windows separators; they are turned into this
+                        // system's separator so the files can be opened on Linux too.
                         if (matches.Count > 0)
-                            _csFiles.Add(matches[0].Groups[1].Value);
+                            _csFiles.Add(matches[0].Groups[1].Value.Replace('\\', Path.DirectorySeparatorChar));
                             
                     }
                 }
