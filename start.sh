@@ -10,5 +10,6 @@ mkdir -p "$data/Scripts"
 for f in src/LW_Client300/Scripts/*.txt; do [ -f "$data/Scripts/$(basename "$f")" ] || cp "$f" "$data/Scripts/"; done 2>/dev/null || true
 # Mono's registry lacks the Run key that Windows always has; auto-start writes to it.
 mkdir -p "$HOME/.mono/registry/CurrentUser/software/microsoft/windows/currentversion/run"
+export LANG=${LANG/#C.UTF-8/en_GB.UTF-8}
 cd src/LW_Client300/bin/x64/Release
 exec mono LW_Client300.exe "$@"
