@@ -10,6 +10,7 @@ mkdir -p "$data/Scripts"
 for f in src/LW_Client300/Scripts/*.txt; do [ -f "$data/Scripts/$(basename "$f")" ] || cp "$f" "$data/Scripts/"; done 2>/dev/null || true
 # Mono's registry lacks the Run key that Windows always has; auto-start writes to it.
 mkdir -p "$HOME/.mono/registry/CurrentUser/software/microsoft/windows/currentversion/run"
-export LANG=${LANG/#C.UTF-8/en_GB.UTF-8}
+# The program starts in the OS language; a machine with only the C locale gets English.
+case "${LANG:-C}" in C|C.*|POSIX) export LANG=en_GB.UTF-8;; esac
 cd src/LW_Client300/bin/x64/Release
 exec mono LW_Client300.exe "$@"

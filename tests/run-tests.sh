@@ -3,6 +3,7 @@
 # plain line "N passed, N failed, N skipped".
 set -u -o pipefail
 cd "$(dirname "$0")/.."
+case "${LANG:-C}" in C|C.*|POSIX) export LANG=en_GB.UTF-8;; esac
 log=$(mktemp)
 xvfb-run -a -s "-screen 0 1280x1024x24" \
   dotnet test tests/LW_Client300.Tests/LW_Client300.Tests.csproj -c Release -p:UseSharedCompilation=false 2>&1 | tee "$log"

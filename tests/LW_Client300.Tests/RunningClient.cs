@@ -28,7 +28,9 @@ public sealed class RunningClient : IDisposable
     public RunningClient(string serverArgs = null)
     {
         string suffix = "test" + Guid.NewGuid().ToString("N").Substring(0, 8);
-        DataFolder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), Application.CompanyName, Application.ProductName + "-" + suffix);
+        Assembly program = typeof(LWClient300).Assembly;
+        DataFolder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData),
+            program.GetCustomAttribute<AssemblyCompanyAttribute>().Company, program.GetCustomAttribute<AssemblyProductAttribute>().Product + "-" + suffix);
         Directory.CreateDirectory(DataFolder);
         File.Copy(Path.Combine(Bin, "languages.db"), Path.Combine(DataFolder, "languages.db"));
         if (serverArgs != null)

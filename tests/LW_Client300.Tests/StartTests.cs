@@ -1,0 +1,17 @@
+using System.Windows.Forms;
+using Xunit;
+
+public class StartTests
+{
+    [Fact]
+    public void Start_finds_the_stand_in_and_says_the_licence_is_not_activated()
+    {
+        using (var client = new RunningClient(""))
+        {
+            client.WaitConnected();
+            Assert.Empty(client.Messages);
+            Assert.Equal("Connected", client.Get<ToolStripStatusLabel>("ServerConnectionStatusToolStripStatusLabel").Text);
+            Assert.True(client.Pump(() => client.Get<Label>("SystemStatusLightDetailLabel").Text == "Licence not activated"));
+        }
+    }
+}
