@@ -10,7 +10,7 @@ public class StartTests
         {
             client.WaitConnected();
             Assert.Empty(client.Messages);
-            Assert.Equal("Connected", client.Get<ToolStripStatusLabel>("ServerConnectionStatusToolStripStatusLabel").Text);
+            Assert.True(client.Pump(() => client.Get<ToolStripStatusLabel>("ServerConnectionStatusToolStripStatusLabel").Text == "Connected"));
             Assert.True(client.Pump(() => client.Get<Label>("SystemStatusLightDetailLabel").Text == "Licence not activated"));
         }
     }
