@@ -2,9 +2,14 @@ using System;
 using System.Collections.Generic;
 using System.Diagnostics;
 using System.IO;
+using System.Net;
+using System.Net.Sockets;
 using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
+using BRATEVEL.BTD.Common;
+using BRATEVEL.Common;
+using BRATEVEL.XMLClient300Settings;
 using LW_Client300;
 
 /// <summary>
@@ -33,13 +38,38 @@ public sealed class RunningClient : IDisposable
             program.GetCustomAttribute<AssemblyCompanyAttribute>().Company, program.GetCustomAttribute<AssemblyProductAttribute>().Product + "-" + suffix);
         Directory.CreateDirectory(DataFolder);
         File.Copy(Path.Combine(Bin, "languages.db"), Path.Combine(DataFolder, "languages.db"));
+        // The stand-in and the program get free loopback ports of their own: the settings XML
+        // the program reads at start holds them, and the INI points map downloads at the stand-in.
+        BroadcastPort = FreePort();
+        ConnectionPort = FreePort();
+        HttpPort = FreePort();
         if (serverArgs != null)
-            StartServer(serverArgs);
+            StartServer(string.Format("--port {0} --broadcast-port {1} --http-port {2} ", ConnectionPort, BroadcastPort, HttpPort) + serverArgs);
         dialogTimer.Tick += (s, e) => AnswerDialogs();
         dialogTimer.Start();
         Form = new LWClient300(suffix);
+        Call("DBSetPaths");
+        Call("SetDefaultClientUserSettings");
+        new XMLClient300Settings(DataFolder, BitConverter.GetBytes((uint)Call("HardwareIDUint"))).Write(Get<Client300UserSettings>("client300Configuration"),
+            new ClientNetworkSettings { _broadcastPort = BroadcastPort, _connectionPort = ConnectionPort, _specifiedServerAddress = "", _networkUserName = "", _networkPasswordHash = "" },
+            new List<GoodHost>());
+        new IniFile(IniPath).WriteString("Mapping", "GoogleServerURL", "http://127.0.0.1:" + HttpPort);
         Form.Show();
         Pump(() => Get<object>("_messageHandling") != null, 20000);
+    }
+
+    public readonly int BroadcastPort, ConnectionPort, HttpPort;
+
+    /// <summary>The program's INI file, named after the running executable.</summary>
+    public string IniPath { get { return Path.Combine(DataFolder, Path.GetFileNameWithoutExtension(Application.ExecutablePath) + ".ini"); } }
+
+    static int FreePort()
+    {
+        var listener = new TcpListener(IPAddress.Loopback, 0);
+        listener.Start();
+        int port = ((IPEndPoint)listener.LocalEndpoint).Port;
+        listener.Stop();
+        return port;
     }
 
     public static string Bin { get { return Path.GetDirectoryName(typeof(RunningClient).Assembly.Location); } }

@@ -9,6 +9,7 @@ public class StartTests
         using (var client = new RunningClient(""))
         {
             client.WaitConnected();
+            Assert.True(client.ServerSaw("BTD-300-CLIENT,PC-CLIENT"));
             Assert.Empty(client.Messages);
             Assert.True(client.Pump(() => client.Get<ToolStripStatusLabel>("ServerConnectionStatusToolStripStatusLabel").Text == "Connected"));
             Assert.True(client.Pump(() => client.Get<Label>("SystemStatusLightDetailLabel").Text == "Licence not activated"));
