@@ -30,7 +30,7 @@ public sealed class RunningClient : IDisposable
     readonly System.Windows.Forms.Timer dialogTimer = new System.Windows.Forms.Timer { Interval = 50 };
     Process server;
 
-    public RunningClient(string serverArgs = null)
+    public RunningClient(string serverArgs = null, Action<RunningClient> beforeStart = null)
     {
         string suffix = "test" + Guid.NewGuid().ToString("N").Substring(0, 8);
         Assembly program = typeof(LWClient300).Assembly;
@@ -54,6 +54,7 @@ public sealed class RunningClient : IDisposable
             new ClientNetworkSettings { _broadcastPort = BroadcastPort, _connectionPort = ConnectionPort, _specifiedServerAddress = "", _networkUserName = "", _networkPasswordHash = "" },
             new List<GoodHost>());
         new IniFile(IniPath).WriteString("Mapping", "GoogleServerURL", "http://127.0.0.1:" + HttpPort);
+        beforeStart?.Invoke(this);
         Form.Show();
         Pump(() => Get<object>("_messageHandling") != null, 20000);
     }
