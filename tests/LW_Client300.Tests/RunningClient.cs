@@ -92,10 +92,13 @@ public sealed class RunningClient : IDisposable
         server = null;
     }
 
-    /// <summary>Connects through the program's own UDP discovery and waits for the configuration.</summary>
+    /// <summary>
+    /// Connects through the program's own UDP discovery and waits for the configuration and the base
+    /// station's module info, whose serial sets the licence state anew.
+    /// </summary>
     public void WaitConnected()
     {
-        Assert(Pump(() => Form.AppState == LWClient300.AppStates.CONNECTED && Get<bool>("_btdConnected"), 30000), "not connected");
+        Assert(Pump(() => Form.AppState == LWClient300.AppStates.CONNECTED && Get<bool>("_btdConnected") && Get<int>("_nextModuleInfoToGet") > 0, 30000), "not connected");
     }
 
     public void Licence(bool activated) { Set("LicenceActivated", activated); }

@@ -3,8 +3,6 @@ using System.Globalization;
 using System.IO;
 using System.Linq;
 using System.Media;
-using System.Net;
-using System.Net.Sockets;
 using System.Windows.Forms;
 using BRATEVEL.BTD.Common;
 using BRATEVEL.BTD.Server;
@@ -96,16 +94,8 @@ public class SettingsJobTests
     [Fact]
     public void J17_export_writes_the_day_from_the_server_to_CSV()
     {
-        // A port of its own, set before the program's server handler starts (1 s after Init): other
-        // stand-ins on this machine may announce on the default one.
-        var free = new TcpListener(IPAddress.Loopback, 0);
-        free.Start();
-        int port = ((IPEndPoint)free.LocalEndpoint).Port;
-        free.Stop();
-        using (var client = new RunningClient("--port " + port + " --broadcast-port " + port + " --http-port 0"))
+        using (var client = new RunningClient(""))
         {
-            var server = client.Get<LWServer>("_lWServer");
-            server._networkSettings._broadcastPort = server._networkSettings._connectionPort = port;
             client.WaitConnected();
             client.Licence(true);
             // A status the stand-in keeps for READ has arrived.
