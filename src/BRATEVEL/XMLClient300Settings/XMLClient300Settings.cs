@@ -310,10 +310,14 @@ namespace BRATEVEL.XMLClient300Settings
                 String specifiedAddressString = hostNode["SpecifiedServerAddress"].InnerText.Trim();
                 if ( specifiedAddressString!= "")
                 {
+                    // A host name is kept as written, as the connection settings accept one.
                     System.Net.IPAddress specifiedAddress;
-                    if (!System.Net.IPAddress.TryParse(specifiedAddressString, out specifiedAddress))
+                    if (System.Net.IPAddress.TryParse(specifiedAddressString, out specifiedAddress))
+                        host.SpecifiedServerAddress = specifiedAddress.ToString();
+                    else if (Uri.CheckHostName(specifiedAddressString) == UriHostNameType.Dns)
+                        host.SpecifiedServerAddress = specifiedAddressString;
+                    else
                         continue;
-                    host.SpecifiedServerAddress = specifiedAddress.ToString();
                 }
                 else
                 {

@@ -387,7 +387,8 @@ namespace BRATEVEL.BTD.NetworkSettings
             BroadcastPortTextBox.Text = BroadcastPortTextBox.Text.Trim();
             ServerAddressTextBox.Text = ServerAddressTextBox.Text.Trim();
 
-            if (!int.TryParse(ConnectionPortTextBox.Text, NumberStyles.Integer, CultureInfo.InvariantCulture, out int connectionPortProposed))
+            // A port outside 1-65535 parses but can never be connected to or listened on.
+            if (!int.TryParse(ConnectionPortTextBox.Text, NumberStyles.Integer, CultureInfo.InvariantCulture, out int connectionPortProposed) || connectionPortProposed < 1 || connectionPortProposed > 65535)
             {
                 _ = MessageBox.Show(Translate("BadConnectionPort"), GenericTranslate("ValidateSettings"));
                 return false;
@@ -399,7 +400,7 @@ namespace BRATEVEL.BTD.NetworkSettings
             // BroadcastPort.
             if (!SpecifyServerAddressCheckBox.Checked)
             {
-                if (!int.TryParse(BroadcastPortTextBox.Text, NumberStyles.Integer, CultureInfo.InvariantCulture, out int broadcastPortProposed))
+                if (!int.TryParse(BroadcastPortTextBox.Text, NumberStyles.Integer, CultureInfo.InvariantCulture, out int broadcastPortProposed) || broadcastPortProposed < 1 || broadcastPortProposed > 65535)
                 {
                     _ = MessageBox.Show(Translate("BadBroadcastPort"), GenericTranslate("ValidateSettings"));
                     return false;
