@@ -466,6 +466,10 @@ namespace LW_Client300
       client300Configuration.DownloadMaps = _mappingDefaultDownloadMaps;
       client300Configuration.MapLanguageCode = _mappingDefaultLanguageCode;
       client300Configuration.MapType = _mappingDefaultMapType;
+
+      // Licence: no activation code until one is accepted in Help -> About
+
+      client300Configuration.ActivationCode = "";
     }
 
     //

@@ -10,8 +10,10 @@ public class StartTests
         {
             client.WaitConnected();
             Assert.Empty(client.Messages);
-            Assert.Equal("Connected", client.Get<ToolStripStatusLabel>("ServerConnectionStatusToolStripStatusLabel").Text);
+            Assert.True(client.Pump(() => client.Get<ToolStripStatusLabel>("ServerConnectionStatusToolStripStatusLabel").Text == "Connected"));
             Assert.True(client.Pump(() => client.Get<Label>("SystemStatusLightDetailLabel").Text == "Licence not activated"));
+            Assert.Same(client.Get<TabPage>("MainTabPage"), client.Get<TabControl>("MainTabControl").SelectedTab);
+            Assert.True(client.Pump(() => client.Get<PictureBox>("ConnectionLightPictureBox").Image == client.Get<System.Drawing.Bitmap>("_lampGreenOnBitMap")));
         }
     }
 }
