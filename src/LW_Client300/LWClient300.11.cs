@@ -507,18 +507,18 @@ namespace LW_Client300
         public void TerminalWriteToLog(string terminalMessage, TerminalLog.LogCategories categoryFlags)
         {
             // Received messages are filtered by prefix, case-insensitively, into data, status and
-            // other. All other categories are always passed to the log, which applies
-            // TextBoxCategories itself.
+            // other; the prefix follows the "BTD RX: " that ActionTerminal300 puts first. All other
+            // categories are always passed to the log, which applies TextBoxCategories itself.
             if (categoryFlags.HasFlag(TerminalLog.LogCategories.RxCommand))
             {
-                if (terminalMessage.ToUpper().StartsWith("DATA:,"))
+                if (terminalMessage.ToUpper().StartsWith("BTD RX: DATA:,"))
                 {
                     if (ShowDataMessagesCheckBox.Checked)
                     {
                         _terminalLogFile.Write(terminalMessage, (ushort)categoryFlags);
                     }
                 }
-                else if (terminalMessage.ToUpper().StartsWith("STATUS:,"))
+                else if (terminalMessage.ToUpper().StartsWith("BTD RX: STATUS:,"))
                 {
                     if (ShowStatusMessagesCheckBox.Checked)
                     {

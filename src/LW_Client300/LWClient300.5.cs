@@ -17,7 +17,8 @@ namespace LW_Client300
 		{
 			string text = this.TerminalMessagePrefix(categoryFlags);
 			bool se = false;
-			string setvar = "";
+			// A response's own text is what a finished script puts on the clipboard.
+			string setvar = terminalMessage;
 			this.TerminalWriteToLog(text + terminalMessage, categoryFlags);
 			this.TerminalCheckSequence(text + terminalMessage, categoryFlags, se, setvar);
 			return true;

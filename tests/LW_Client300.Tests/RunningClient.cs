@@ -25,7 +25,8 @@ public sealed class RunningClient : IDisposable
     readonly System.Windows.Forms.Timer dialogTimer = new System.Windows.Forms.Timer { Interval = 50 };
     Process server;
 
-    public RunningClient(string serverArgs = null)
+    /// <param name="prepare">Given the data folder before the program starts, e.g. to write its INI.</param>
+    public RunningClient(string serverArgs = null, Action<string> prepare = null)
     {
         string suffix = "test" + Guid.NewGuid().ToString("N").Substring(0, 8);
         Assembly program = typeof(LWClient300).Assembly;
@@ -33,6 +34,7 @@ public sealed class RunningClient : IDisposable
             program.GetCustomAttribute<AssemblyCompanyAttribute>().Company, program.GetCustomAttribute<AssemblyProductAttribute>().Product + "-" + suffix);
         Directory.CreateDirectory(DataFolder);
         File.Copy(Path.Combine(Bin, "languages.db"), Path.Combine(DataFolder, "languages.db"));
+        prepare?.Invoke(DataFolder);
         if (serverArgs != null)
             StartServer(serverArgs);
         dialogTimer.Tick += (s, e) => AnswerDialogs();
