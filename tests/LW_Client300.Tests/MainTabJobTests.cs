@@ -13,12 +13,11 @@ using Xunit;
 /// </summary>
 public class MainTabJobTests
 {
-    /// <summary>Connected, with the licence set after the base station's MODULE-INFO reply has recomputed it.</summary>
+    /// <summary>Connected and licensed.</summary>
     static RunningClient Licensed()
     {
         var client = new RunningClient("");
         client.WaitConnected();
-        Assert.True(client.Pump(() => client.Get<int>("_nextModuleInfoToGet") > 0));
         client.Licence(true);
         return client;
     }

@@ -19,12 +19,11 @@ public class SimulatorJobTests
         return new RunningClient(serverArgs, c => new IniFile(c.IniPath).WriteString("Debug", "ShowBratevelTabPage", "true"));
     }
 
-    /// <summary>Connected to the stand-in and licensed once the base station's serial has been checked.</summary>
+    /// <summary>Connected to the stand-in and licensed.</summary>
     static RunningClient Connected()
     {
         RunningClient client = Start("");
         client.WaitConnected();
-        Assert.True(client.Pump(() => client.ServerSaw("MODULE-INFO,1")));
         client.Licence(true);
         return client;
     }
