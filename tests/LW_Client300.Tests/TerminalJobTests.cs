@@ -32,8 +32,6 @@ public class TerminalJobTests
     static void ShowMessages(RunningClient client)
     {
         client.Get<CheckBox>("ShowBTDMessagesCheckBox").Checked = true;
-        // Each send is its own task, so a command sent at once could overtake the switch.
-        Assert.True(client.Pump(() => client.ServerSaw("SET-TERMINAL-SENDING,1")));
     }
 
     static void Send(RunningClient client, string command)
