@@ -464,8 +464,11 @@ namespace BRATEVEL.BTD.Server {
             });
         }
 
+        // Each command is sent after the one before it, so the server gets them in the order given.
+        private Task lastMiscCommandSend = Task.FromResult(0);
+
         public void SendMiscCommand(string CmdString) {
-            Task.Run(() => {
+            lastMiscCommandSend = lastMiscCommandSend.ContinueWith(previous => {
                 try {
                     if (!txErrorOccurred && FullyConnected) {
                         if (clientSocket != null) {
