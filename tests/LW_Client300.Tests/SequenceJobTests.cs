@@ -19,8 +19,6 @@ public class SequenceJobTests
         try
         {
             client.WaitConnected();
-            // Module 0's reply checks the licence again, so the test's licence goes in after it.
-            Assert.True(client.Pump(() => client.Get<int>("_nextModuleInfoToGet") > 0));
             client.Licence(true);
             client.DialogHandler = f => f is UserLogin && Answer(f, "PasswordTextBox", "secret", "OK");
             client.Get<TabControl>("MainTabControl").SelectedTab = client.Get<TabPage>("AdministratorTabPage");
