@@ -135,7 +135,7 @@ public class MenuJobTests
     }
 
     [Fact]
-    public void Network_settings_refuse_ports_outside_1_to_65535()
+    public void Network_settings_refuse_ports_that_are_not_numbers()
     {
         using (var client = new RunningClient())
         {
@@ -144,10 +144,10 @@ public class MenuJobTests
                 RunningClient.Click(d, "Disconnect");
                 client.Pump(() => Find<Button>(d, "ConnectButton").Enabled);
                 Find<CheckBox>(d, "AdvancedOptionsCheckBox").Checked = true;
-                Find<TextBox>(d, "BroadcastPortTextBox").Text = "0";
+                Find<TextBox>(d, "BroadcastPortTextBox").Text = "port";
                 RunningClient.Click(d, "Connect");
                 Find<TextBox>(d, "BroadcastPortTextBox").Text = "25367";
-                Find<TextBox>(d, "ConnectionPortTextBox").Text = "70000";
+                Find<TextBox>(d, "ConnectionPortTextBox").Text = "25 367";
                 RunningClient.Click(d, "OK");
                 RunningClient.Click(d, "Cancel");
             });

@@ -8,6 +8,7 @@ using System.Reflection;
 using System.Threading;
 using System.Windows.Forms;
 using BRATEVEL.BTD.Common;
+using BRATEVEL.BTD.Server;
 using BRATEVEL.Common;
 using BRATEVEL.XMLClient300Settings;
 using LW_Client300;
@@ -29,6 +30,13 @@ public sealed class RunningClient : IDisposable
     readonly HashSet<Form> handled = new HashSet<Form>();
     readonly System.Windows.Forms.Timer dialogTimer = new System.Windows.Forms.Timer { Interval = 50 };
     Process server;
+
+    static RunningClient()
+    {
+        // The program's server handler is a pool task that runs until the process ends; each test
+        // leaves one behind, so the pool gets its threads up front instead of one by one.
+        ThreadPool.SetMinThreads(200, 200);
+    }
 
     public RunningClient(string serverArgs = null, Action<RunningClient> beforeStart = null)
     {
@@ -202,6 +210,8 @@ public sealed class RunningClient : IDisposable
             Pump(() => Form.IsDisposed || !Form.Visible, 5000);
             Form.Dispose();
         }
+        // As closing does, in case a test's window could not close: no reconnects after the test.
+        Get<LWServer>("_lWServer").AllowConnect = false;
         dialogTimer.Stop();
         StopServer();
         try { Directory.Delete(DataFolder, true); } catch (IOException) { }

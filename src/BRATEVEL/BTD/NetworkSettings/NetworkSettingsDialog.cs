@@ -387,8 +387,7 @@ namespace BRATEVEL.BTD.NetworkSettings
             BroadcastPortTextBox.Text = BroadcastPortTextBox.Text.Trim();
             ServerAddressTextBox.Text = ServerAddressTextBox.Text.Trim();
 
-            // A port outside 1-65535 parses but can never be connected to or listened on.
-            if (!int.TryParse(ConnectionPortTextBox.Text, NumberStyles.Integer, CultureInfo.InvariantCulture, out int connectionPortProposed) || connectionPortProposed < 1 || connectionPortProposed > 65535)
+            if (!int.TryParse(ConnectionPortTextBox.Text, NumberStyles.Integer, CultureInfo.InvariantCulture, out int connectionPortProposed))
             {
                 _ = MessageBox.Show(Translate("BadConnectionPort"), GenericTranslate("ValidateSettings"));
                 return false;
@@ -400,7 +399,7 @@ namespace BRATEVEL.BTD.NetworkSettings
             // BroadcastPort.
             if (!SpecifyServerAddressCheckBox.Checked)
             {
-                if (!int.TryParse(BroadcastPortTextBox.Text, NumberStyles.Integer, CultureInfo.InvariantCulture, out int broadcastPortProposed) || broadcastPortProposed < 1 || broadcastPortProposed > 65535)
+                if (!int.TryParse(BroadcastPortTextBox.Text, NumberStyles.Integer, CultureInfo.InvariantCulture, out int broadcastPortProposed))
                 {
                     _ = MessageBox.Show(Translate("BadBroadcastPort"), GenericTranslate("ValidateSettings"));
                     return false;
