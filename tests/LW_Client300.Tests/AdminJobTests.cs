@@ -37,24 +37,11 @@ public class AdminJobTests
 
     static void Select(RunningClient client, string tab) { client.Get<TabControl>("MainTabControl").SelectedTab = client.Get<TabPage>(tab); }
 
-    /// <summary>Selects the Administrator tab and answers the login dialog with the password.</summary>
-    static void Login(RunningClient client, string password)
-    {
-        client.DialogHandler = f =>
-        {
-            if (!(f is UserLogin)) return false;
-            C<TextBox>(f, "PasswordTextBox").Text = password;
-            C<Button>(f, "OkButton").PerformClick();
-            return true;
-        };
-        Select(client, "AdministratorTabPage");
-    }
-
     static bool Admin(RunningClient client) { return client.Pump(() => client.Get<bool>("adminEnabled"), 5000); }
 
     static void AdminLogin(RunningClient client)
     {
-        Login(client, "admin");
+        client.SelectAdministratorTab("admin");
         Assert.True(Admin(client));
     }
 
@@ -76,7 +63,7 @@ public class AdminJobTests
     {
         using (var client = Start())
         {
-            Login(client, "wrong");
+            client.SelectAdministratorTab("wrong");
             Assert.True(client.Pump(() => client.SawMessage("Login Failed")));
             Assert.False(client.Get<bool>("adminEnabled"));
             Assert.Same(client.Get<TabPage>("MainTabPage"), Selected(client));
@@ -93,7 +80,7 @@ public class AdminJobTests
             foreach (string m in new[] { "BTD-300-CLIENT,PC-CLIENT,99,b3RoZXI=," + hash, "ADMIN-REQUEST," + hash })
                 other.GetStream().Write(LWServer.NetMessageEncode(m), 0, LWServer.NetMessageEncode(m).Length);
             Assert.True(client.Pump(() => Count(client, "ADMIN-REQUEST") == 1));
-            Login(client, "admin");
+            client.SelectAdministratorTab("admin");
             Assert.True(client.Pump(() => client.SawMessage("already")));
             Assert.False(client.Get<bool>("adminEnabled"));
             Select(client, "BratevelTabPage");
@@ -314,13 +301,7 @@ public class AdminJobTests
             client.Get<RadioButton>("ReadbackSourceClientDBRadioButton").Checked = true;
             Select(client, "ClientSettingsTabPage");
             string csv = Path.Combine(client.DataFolder, "export.csv");
-            client.DialogHandler = f =>
-            {
-                if (f.Text != "Save As") return false;
-                f.Controls.OfType<ComboBox>().First(c => c.Text == "").Text = csv;
-                RunningClient.Click(f, "Save");
-                return true;
-            };
+            client.DialogHandler = f => RunningClient.AnswerFileDialog(f, csv);
             Click(client, "ExportDataButton");
             Assert.True(client.Pump(() => Count(client, "READ,", ",2") == 1));
         }

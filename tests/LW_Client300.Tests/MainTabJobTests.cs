@@ -35,18 +35,9 @@ public class MainTabJobTests
 
     static void LogInAsAdministrator(RunningClient client)
     {
-        client.DialogHandler = f =>
-        {
-            if (f.GetType().Name != "UserLogin")
-                return false;
-            ((TextBox)RunningClient.Member(f, "PasswordTextBox")).Text = "admin";
-            RunningClient.Click(f, "OK");
-            return true;
-        };
-        var tabs = client.Get<TabControl>("MainTabControl");
-        tabs.SelectedTab = client.Get<TabPage>("AdministratorTabPage");
+        client.SelectAdministratorTab("admin");
         Assert.True(client.Pump(() => client.Get<bool>("adminEnabled")));
-        tabs.SelectedTab = client.Get<TabPage>("MainTabPage");
+        client.Get<TabControl>("MainTabControl").SelectedTab = client.Get<TabPage>("MainTabPage");
     }
 
     static bool Lamp(RunningClient client, string lamp, string bitmap)
@@ -153,16 +144,7 @@ public class MainTabJobTests
             SendFlashes(client, 1);
             var log = client.Get<TextBox>("ActivityLogTextBox");
             Assert.True(client.Pump(() => log.Text.Contains("Overhead")));
-            client.DialogHandler = f =>
-            {
-                if (f.Text != "Save As")
-                    return false;
-                foreach (Control c in f.Controls)
-                    if (c.GetType() == typeof(ComboBox) && ((ComboBox)c).DropDownStyle == ComboBoxStyle.DropDown)
-                        c.Text = path;
-                RunningClient.Click(f, "Save");
-                return true;
-            };
+            client.DialogHandler = f => RunningClient.AnswerFileDialog(f, path);
             client.Get<Button>("AcitivityLogSaveButton").PerformClick();
             Assert.Contains("Alert - Overhead", File.ReadAllText(path));
             client.Get<Button>("ActivityLogClearButton").PerformClick();

@@ -111,6 +111,20 @@ public sealed class RunningClient : IDisposable
 
     public void Licence(bool activated) { Set("LicenceActivated", activated); }
 
+    /// <summary>Selects the Administrator tab as a user does and answers its login dialog with the password.</summary>
+    public void SelectAdministratorTab(string password)
+    {
+        DialogHandler = f =>
+        {
+            if (!(f is UserLogin))
+                return false;
+            ((TextBox)Member(f, "PasswordTextBox")).Text = password;
+            Click(f, "OK");
+            return true;
+        };
+        Get<TabControl>("MainTabControl").SelectedTab = Get<TabPage>("AdministratorTabPage");
+    }
+
     public bool Pump(Func<bool> until, int timeoutMs = 10000)
     {
         var sw = Stopwatch.StartNew();
@@ -143,6 +157,20 @@ public sealed class RunningClient : IDisposable
     }
 
     static IEnumerable<Form> ToList(FormCollection forms) { foreach (Form f in forms) yield return f; }
+
+    /// <summary>
+    /// Answers an Open or Save As dialog (Mono's own file dialog form) with the path; false for any
+    /// other form.
+    /// </summary>
+    public static bool AnswerFileDialog(Form form, string path)
+    {
+        var dialog = form.GetType().GetField("owner", Any)?.GetValue(form) as FileDialog;
+        if (dialog == null)
+            return false;
+        ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", Any).GetValue(dialog)).Text = path;
+        ((Button)typeof(FileDialog).GetField("openSaveButton", Any).GetValue(dialog)).PerformClick();
+        return true;
+    }
 
     /// <summary>Clicks the button with the given text, or the first button when text is null.</summary>
     public static void Click(Control parent, string text)

@@ -20,8 +20,7 @@ public class SequenceJobTests
         {
             client.WaitConnected();
             client.Licence(true);
-            client.DialogHandler = f => f is UserLogin && Answer(f, "PasswordTextBox", "secret", "OK");
-            client.Get<TabControl>("MainTabControl").SelectedTab = client.Get<TabPage>("AdministratorTabPage");
+            client.SelectAdministratorTab("secret");
             Assert.True(client.Pump(() => client.Get<GroupBox>("OperatingModeGroupBox").Enabled), "admin login");
             if (stopSampling)
             {
@@ -35,23 +34,6 @@ public class SequenceJobTests
             throw;
         }
         return client;
-    }
-
-    static bool Answer(Form f, string control, string text, string button)
-    {
-        f.Controls.Find(control, true)[0].Text = text;
-        RunningClient.Click(f, button);
-        return true;
-    }
-
-    /// <summary>Types the path into a file dialog's name box and presses Save or Open.</summary>
-    static bool FileDialog(Form f, string path)
-    {
-        if (f.Text != "Save As" && f.Text != "Open")
-            return false;
-        f.Controls.OfType<ComboBox>().Last(c => c.GetType() == typeof(ComboBox)).Text = path;
-        RunningClient.Click(f, f.Text == "Open" ? "Open" : "Save");
-        return true;
     }
 
     static T Config<T>(RunningClient client, string field) => (T)RunningClient.Member(client.Get<object>("btdConfiguration"), field);
@@ -253,7 +235,7 @@ public class SequenceJobTests
             foreach (string script in Directory.GetFiles(Path.Combine(RunningClient.Bin, "Scripts")))
                 File.Copy(script, Path.Combine(client.DataFolder, "Scripts", Path.GetFileName(script)));
             string log = Path.Combine(client.DataFolder, "diagnostics.txt");
-            client.DialogHandler = f => FileDialog(f, log);
+            client.DialogHandler = f => RunningClient.AnswerFileDialog(f, log);
             Click(client, "SaveDiagnosticFileButton");
             Assert.True(client.Pump(() => client.Get<string>("_lastDiagnosticsResult") == "BTD Diagnostics Complete", 30000));
             Assert.Contains("BTD RX: SN,SIM0001", File.ReadAllText(log));
@@ -267,7 +249,7 @@ public class SequenceJobTests
         {
             string parameters = Path.Combine(client.DataFolder, "params.txt");
             File.WriteAllText(parameters, "V12,345\n\nV12?\n");
-            client.DialogHandler = f => FileDialog(f, parameters);
+            client.DialogHandler = f => RunningClient.AnswerFileDialog(f, parameters);
             Click(client, "LoadParameterFileButton");
             Assert.True(client.Pump(() => client.Get<string>("_lastDiagnosticsResult") == "BTD Parameters File Complete", 30000));
             Assert.Contains("BTD RX: V12,345", File.ReadAllText(Directory.GetFiles(client.DataFolder, "params_*.txt").Single()));

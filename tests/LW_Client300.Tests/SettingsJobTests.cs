@@ -102,14 +102,7 @@ public class SettingsJobTests
             Assert.True(client.Pump(() => client.Get<bool>("GoodBTDStatusReceived"), 10000), "no status");
             SettingsTab(client);
             string csv = Path.Combine(client.DataFolder, "day.csv");
-            client.DialogHandler = f =>
-            {
-                if (f.Text != "Save As")
-                    return false;
-                f.Controls.OfType<ComboBox>().First(c => c.Text == "").Text = csv;
-                RunningClient.Click(f, "Save");
-                return true;
-            };
+            client.DialogHandler = f => RunningClient.AnswerFileDialog(f, csv);
             client.Get<Button>("ExportDataButton").PerformClick();
             Assert.True(client.Pump(() => client.SawMessage("export completed"), 10000), "no export");
             Assert.True(client.ServerSaw(string.Format(CultureInfo.InvariantCulture, "READ,{0:yyyy-MM-dd} 00:00:00,{1:yyyy-MM-dd} 00:00:00,0", DateTime.Today, DateTime.Today.AddDays(1))));

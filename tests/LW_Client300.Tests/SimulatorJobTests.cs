@@ -139,10 +139,7 @@ public class SimulatorJobTests
                     range.FromComboBox.SelectedIndex = range.FromComboBox.Items.Count - 1;
                     return Click(f, "OK");
                 }
-                if (f.Text != "Save As")
-                    return false;
-                f.Controls.OfType<ComboBox>().First(c => c.DropDownStyle == ComboBoxStyle.DropDown).Text = path;
-                return Click(f, "Save");
+                return RunningClient.AnswerFileDialog(f, path);
             };
             client.Get<Button>("Export" + name + "ToFileButton").PerformClick();
             Assert.Contains("marker one", File.ReadAllText(path));

@@ -1,7 +1,6 @@
 using System;
 using System.Collections.Generic;
 using System.IO;
-using System.Reflection;
 using System.Windows.Forms;
 using BRATEVEL.BTD.AnyClient;
 using BRATEVEL.BTD.Common;
@@ -95,18 +94,6 @@ public class TerminalJobTests
     }
 
     // Answers the program's file dialog (Mono's own) with the given file.
-    static bool ChooseFile(Form form, string path)
-    {
-        FieldInfo owner = form.GetType().GetField("owner", BindingFlags.Instance | BindingFlags.NonPublic);
-        var dialog = owner?.GetValue(form) as FileDialog;
-        if (dialog == null)
-            return false;
-        BindingFlags any = BindingFlags.Instance | BindingFlags.NonPublic;
-        ((ComboBox)typeof(FileDialog).GetField("fileNameComboBox", any).GetValue(dialog)).Text = path;
-        ((Button)typeof(FileDialog).GetField("openSaveButton", any).GetValue(dialog)).PerformClick();
-        return true;
-    }
-
     [Fact]
     public void J52_command_file_waits_for_each_response_and_puts_the_responses_on_the_clipboard()
     {
@@ -114,7 +101,7 @@ public class TerminalJobTests
         {
             string file = Path.Combine(client.DataFolder, "commands.txt");
             File.WriteAllText(file, "SN?\n\nSCF?\n");
-            client.DialogHandler = f => ChooseFile(f, file);
+            client.DialogHandler = f => RunningClient.AnswerFileDialog(f, file);
             ShowMessages(client);
             client.Get<Button>("SendCommandFileButton").PerformClick();
             Assert.True(client.Pump(() => client.SawMessage("Script completed normally")), string.Join("; ", client.Messages));
@@ -151,19 +138,9 @@ public class TerminalJobTests
         using (var client = Start())
         {
             client.Licence(true);
-            client.DialogHandler = f =>
-            {
-                Control[] password = f.Controls.Find("PasswordTextBox", true);
-                if (password.Length == 0)
-                    return false;
-                password[0].Text = "admin";
-                RunningClient.Click(f, "OK");
-                return true;
-            };
-            var tabs = client.Get<TabControl>("MainTabControl");
-            tabs.SelectedTab = client.Get<TabPage>("AdministratorTabPage");
+            client.SelectAdministratorTab("admin");
             Assert.True(client.Pump(() => client.Get<bool>("adminEnabled")));
-            tabs.SelectedTab = client.Get<TabPage>("BratevelTabPage");
+            client.Get<TabControl>("MainTabControl").SelectedTab = client.Get<TabPage>("BratevelTabPage");
             client.Get<Button>("ResetEEPromToFactoryDefaults").PerformClick();
             Assert.True(client.Pump(() => client.SawMessage("EEprom has been reset to defaults")), string.Join("; ", client.Messages));
             client.Get<Button>("ResetFactoryTimeButton").PerformClick();
