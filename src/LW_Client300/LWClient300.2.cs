@@ -328,8 +328,8 @@ namespace LW_Client300
 		}
 
 		/// <summary>
-		/// Routes terminal traffic. While a script runs, responses are logged and advance it, and
-		/// commands are logged. Otherwise a reply to a single command clears its pending flag and is logged as
+		/// Routes terminal traffic. While a script runs, responses advance it and commands are
+		/// logged. Otherwise a reply to a single command clears its pending flag and is logged as
 		/// unexpected if it arrives more than 5 seconds late.
 		/// </summary>
 		public void TerminalCheckSequence(string terminalMessage, TerminalLog.LogCategories categoryFlags, bool messageIsAckOk, string clipboardText)
@@ -339,7 +339,6 @@ namespace LW_Client300
 			{
 				if (_bTDScript != null)
 				{
-					_bTDScript.WriteScriptLog(terminalMessage);
 					if (clipboardText != "")
 					{
 						// Responses are joined with new lines and copied to the clipboard once the

@@ -103,7 +103,6 @@ namespace LW_Client300
             AddDefaultTranslation("disconnected", "Sensor state", "Disconnected");
             AddDefaultTranslation("ok", "Status value", "OK");
             AddDefaultTranslation("fault", "Status value", "Fault");
-            AddDefaultTranslation("dfAutoAlign", "Direction finder status bit 3", "auto-align");
             AddDefaultTranslation("timeOutOfSync", "Sensor clock 10 minutes or more from the PC clock", "Out of sync");
             AddDefaultControlTranslation(SensorLabel, "");
             AddDefaultControlTranslation(DfFittedLabel, "");
@@ -226,8 +225,6 @@ namespace LW_Client300
                 " (" + _systemStatus.bsStatus + ")";
             DfStatusValue.Text = (_systemStatus.dfStatus != 1 ? Translate("fault") : Translate("ok")) +
                 " (0x" + _systemStatus.dfStatus.ToString("X") + ")";
-            if ((_systemStatus.dfStatus & 0x08) != 0)
-                DfStatusValue.Text += ", " + Translate("dfAutoAlign");
             TimeStatusValue.Text = _systemStatus.timeStatus == 1 ? Translate("timeOutOfSync") : Translate("ok");
         }
 

@@ -849,7 +849,7 @@ namespace LWServerStub
 
         /// <summary>
         /// A terminal line for the sensor: acted on, and while terminal sending is on echoed to the
-        /// sender as Tx and answered with a response line.
+        /// sender as Tx, its reply sent as the sensor's Rx line and then as the response line.
         /// </summary>
         void Terminal(Connection c, string command)
         {
@@ -909,6 +909,7 @@ namespace LWServerStub
             if (c.TerminalSending)
             {
                 Send(c, J("TERMINAL-LOG300", Convert.ToBase64String(Encoding.UTF8.GetBytes(command)), (int)TerminalLog.LogCategories.TxCommand));
+                Send(c, J("TERMINAL-LOG300", Convert.ToBase64String(Encoding.UTF8.GetBytes(reply)), (int)TerminalLog.LogCategories.RxCommand));
                 Send(c, J("TERMINAL-LOG300", Convert.ToBase64String(Encoding.UTF8.GetBytes(reply)), (int)TerminalLog.LogCategories.TerminalResponse));
             }
             if (configChanged)

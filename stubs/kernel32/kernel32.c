@@ -4,11 +4,10 @@
  * calls of BRATEVEL.Common.IniFile: WritePrivateProfileString, GetPrivateProfileString and
  * GetPrivateProfileStringW, working on the INI file named in each call.
  *
- * As the Windows API documents: section and key names are case-insensitive; a missing file,
- * section or key gives the default; a null key lists the section's keys and a null section lists
- * the sections, as NUL-separated names ending in a double NUL; a null value deletes the key, a null
- * key deletes the section, and all-null flushes (nothing to do here, every write goes straight to
- * the file). The return value is the number of characters copied, truncated to the buffer.
+ * As the Windows API documents: section and key names are case-insensitive and their outer blanks
+ * do not count; a missing file, section or key gives the default; a null key lists the section's
+ * keys, as NUL-separated names ending in a double NUL. The return value is the number of
+ * characters copied, truncated to the buffer.
  * Plain forms take the platform char* (UTF-8 under Mono); the W form takes UTF-16.
  * Writing keeps every other line of the file as it was, with the file's own line ends.
  *
@@ -103,7 +102,9 @@ static int key_of(const char *buf, const line *l, size_t *ks, size_t *ke, size_t
 
 static int same(const char *buf, size_t s, size_t e, const char *name)
 {
-    return strlen(name) == e - s && strncasecmp(buf + s, name, e - s) == 0;
+    size_t p = 0, q = strlen(name);
+    trim(name, &p, &q);
+    return q - p == e - s && strncasecmp(buf + s, name + p, e - s) == 0;
 }
 
 /* Index of the first [sec] line, or -1; *end gets the index of the next section's line. */
@@ -119,7 +120,7 @@ static long find_section(const char *buf, const line *ls, size_t n, const char *
     return -1;
 }
 
-/* The value, or the list of names (each followed by a NUL), in a new buffer of *len bytes. */
+/* The value, or the list of key names (each followed by a NUL), in a new buffer of *len bytes. */
 static char *lookup(const char *sec, const char *key, const char *def, const char *file, size_t *len, int *list)
 {
     size_t flen, n = 0, i, end = 0, s, e, vs, ve;
@@ -127,14 +128,13 @@ static char *lookup(const char *sec, const char *key, const char *def, const cha
     line *ls = NULL;
     long si = -1;
     *len = 0;
-    *list = !sec || !key;
+    *list = !key;
     if (buf) {
         n = split(buf, flen, &ls);
-        if (sec)
-            si = find_section(buf, ls, n, sec, &end);
+        si = find_section(buf, ls, n, sec, &end);
     }
-    for (i = si < 0 ? 0 : (size_t)si + 1; buf && (sec ? si >= 0 && i < end : i < n); i++) {
-        if (!sec ? !section_of(buf, &ls[i], &s, &e) : !key_of(buf, &ls[i], &s, &e, &vs, &ve))
+    for (i = si < 0 ? 0 : (size_t)si + 1; si >= 0 && i < end; i++) {
+        if (!key_of(buf, &ls[i], &s, &e, &vs, &ve))
             continue;
         if (*list) {
             memcpy(out + *len, buf + s, e - s);
@@ -147,7 +147,7 @@ static char *lookup(const char *sec, const char *key, const char *def, const cha
             break;
         }
     }
-    if (!*list && (!buf || si < 0 || i >= end) && def) {
+    if (!*list && (si < 0 || i >= end) && def) {
         /* Not found: the default, less its trailing blanks. */
         for (*len = strlen(def); *len > 0 && isspace((unsigned char)def[*len - 1]); (*len)--)
             ;
@@ -274,26 +274,18 @@ int WritePrivateProfileString(const char *sec, const char *key, const char *val,
     const char *eol, *nl;
     line *ls = NULL;
     long si, ki = -1;
-    int ok = 1;
-    if (!sec)
-        return !key && !val; /* all null: flush */
+    int ok;
     if (!(buf = load(file, &len)))
         buf = calloc(1, 1);
     nl = memchr(buf, '\n', len);
     eol = nl && (nl == buf || nl[-1] != '\r') ? "\n" : "\r\n";
     n = split(buf, len, &ls);
     si = find_section(buf, ls, n, sec, &end);
-    for (i = si + 1; key && si >= 0 && i < end && ki < 0; i++)
+    for (i = si + 1; si >= 0 && i < end && ki < 0; i++)
         if (key_of(buf, &ls[i], &ks, &ke, &vs, &ve) && same(buf, ks, ke, key))
             ki = (long)i;
-    ins = malloc(strlen(sec) + (key ? strlen(key) : 0) + (val ? strlen(val) : 0) + 16);
-    if (!key) { /* delete the section with all its lines */
-        if (si >= 0)
-            ok = splice(file, buf, len, ls[si].start, end < n ? ls[end].start : len, "");
-    } else if (!val) { /* delete the key */
-        if (ki >= 0)
-            ok = splice(file, buf, len, ls[ki].start, ls[ki].next, "");
-    } else if (ki >= 0) { /* replace the key's line, keeping its line end */
+    ins = malloc(strlen(sec) + strlen(key) + strlen(val) + 16);
+    if (ki >= 0) { /* replace the key's line, keeping its line end */
         sprintf(ins, "%s=%s", key, val);
         ok = splice(file, buf, len, ls[ki].start, ls[ki].end, ins);
     } else if (si >= 0) { /* add the key after the section's last non-blank line */

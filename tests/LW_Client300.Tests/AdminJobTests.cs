@@ -314,6 +314,7 @@ public class AdminJobTests
         {
             Select(client, "BratevelTabPage");
             Click(client, "WriteQuickCommandsToIniButton");
+            Click(client, "WriteQuickCommandsToIniButton");
             Assert.Equal(42, new IniFile(client.IniPath).ReadKeys("TerminalQuickCommands").Length);
         }
     }

@@ -158,20 +158,6 @@ public class MenuJobTests
         }
     }
 
-    [Fact]
-    public void A_previous_connection_to_a_host_name_is_listed_again_after_a_restart()
-    {
-        using (var client = new RunningClient(""))
-        {
-            ConnectTo(client, "localhost");
-            LWServer server = client.Get<LWServer>("_lWServer");
-            server.PreviousHosts.Clear();
-            // What the next start reads.
-            client.Call("ReadSettingsXML");
-            Assert.True(server.PreviousHosts.Exists(h => h.SpecifiedServerAddress == "localhost"));
-        }
-    }
-
     static int Maps(string folder) { return Directory.GetFiles(folder, "*.png").Length; }
 
     [Fact]
@@ -233,7 +219,7 @@ public class MenuJobTests
     public void About_on_a_first_start_shows_the_versions_and_serial_copies_the_serial_and_refuses_a_wrong_code()
     {
         // A first start: no settings file yet.
-        using (var client = new RunningClient("", c => File.Delete(Path.Combine(c.DataFolder, "LW_Client300 Settings.xml"))))
+        using (var client = new RunningClient("", c => File.Delete(Path.Combine(c.DataFolder, Application.ProductName + " Settings.xml"))))
         {
             ConnectTo(client, "127.0.0.1");
             string serial = null, server = null, sensor = null, clipboard = null;

@@ -41,9 +41,8 @@ public sealed class RunningClient : IDisposable
     public RunningClient(string serverArgs = null, Action<RunningClient> beforeStart = null)
     {
         string suffix = "test" + Guid.NewGuid().ToString("N").Substring(0, 8);
-        Assembly program = typeof(LWClient300).Assembly;
         DataFolder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData),
-            program.GetCustomAttribute<AssemblyCompanyAttribute>().Company, program.GetCustomAttribute<AssemblyProductAttribute>().Product + "-" + suffix);
+            Application.CompanyName, Application.ProductName + "-" + suffix);
         Directory.CreateDirectory(DataFolder);
         File.Copy(Path.Combine(Bin, "languages.db"), Path.Combine(DataFolder, "languages.db"));
         // The stand-in and the program get free loopback ports of their own: the settings XML

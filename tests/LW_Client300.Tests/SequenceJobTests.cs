@@ -257,6 +257,27 @@ public class SequenceJobTests
     }
 
     [Fact]
+    public void A_parameter_file_without_commands_fails_and_frees_the_tab_for_the_next_file()
+    {
+        using (var client = Admin())
+        {
+            string empty = Path.Combine(client.DataFolder, "empty.txt"), parameters = Path.Combine(client.DataFolder, "params.txt");
+            File.WriteAllText(empty, "\n");
+            File.WriteAllText(parameters, "V12?\n");
+            client.DialogHandler = f => RunningClient.AnswerFileDialog(f, empty);
+            Click(client, "LoadParameterFileButton");
+            Assert.True(client.Pump(() => client.Get<Button>("LoadParameterFileButton").Enabled, 2000));
+            Assert.Equal("BTD Parameters File Failed to Complete", client.Get<Label>("DiagnosticsStatusLabel").Text);
+            Assert.Equal("The command file holds no commands.", client.Get<Label>("DiagnosticsStatusDetailLabel").Text);
+            lock (client.ServerOutput)
+                Assert.EndsWith("SET-TERMINAL-SENDING,0", client.ServerOutput.Last(l => l != null && l.Contains("SET-TERMINAL-SENDING")));
+            client.DialogHandler = f => RunningClient.AnswerFileDialog(f, parameters);
+            Click(client, "LoadParameterFileButton");
+            Assert.True(client.Pump(() => client.Get<string>("_lastDiagnosticsResult") == "BTD Parameters File Complete", 30000));
+        }
+    }
+
+    [Fact]
     public void A_command_the_sensor_refuses_to_a_non_administrator_times_out_after_10_s()
     {
         using (var client = Admin())

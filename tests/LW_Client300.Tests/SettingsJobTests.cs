@@ -29,15 +29,16 @@ public class SettingsJobTests
         using (var client = new RunningClient())
         {
             SettingsTab(client);
-            Func<object> run = () => Registry.CurrentUser.OpenSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Run").GetValue("Lightning Works Client300");
+            Func<RegistryKey> key = () => Registry.CurrentUser.OpenSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Run");
+            Func<bool> run = () => key().GetValueNames().Any(name => Equals(key().GetValue(name), Application.ExecutablePath));
             client.Get<CheckBox>("AutoStartCheckBox").Checked = true;
             client.Get<CheckBox>("AutoStartMinimisedCheckBox").Checked = true;
             client.Get<Button>("AutoStartSaveButton").PerformClick();
-            Assert.Equal(Application.ExecutablePath, run());
+            Assert.True(run());
             Assert.True(Saved(client).AutoStartEnabled && Saved(client).AutoStartMinimised);
             client.Get<CheckBox>("AutoStartCheckBox").Checked = false;
             client.Get<Button>("AutoStartSaveButton").PerformClick();
-            Assert.Null(run());
+            Assert.False(run());
             Assert.False(client.Get<Button>("AutoStartSaveButton").Enabled);
         }
     }

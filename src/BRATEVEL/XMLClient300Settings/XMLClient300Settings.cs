@@ -310,14 +310,10 @@ namespace BRATEVEL.XMLClient300Settings
                 String specifiedAddressString = hostNode["SpecifiedServerAddress"].InnerText.Trim();
                 if ( specifiedAddressString!= "")
                 {
-                    // A host name is kept as written, as the connection settings accept one.
                     System.Net.IPAddress specifiedAddress;
-                    if (System.Net.IPAddress.TryParse(specifiedAddressString, out specifiedAddress))
-                        host.SpecifiedServerAddress = specifiedAddress.ToString();
-                    else if (Uri.CheckHostName(specifiedAddressString) == UriHostNameType.Dns)
-                        host.SpecifiedServerAddress = specifiedAddressString;
-                    else
+                    if (!System.Net.IPAddress.TryParse(specifiedAddressString, out specifiedAddress))
                         continue;
+                    host.SpecifiedServerAddress = specifiedAddress.ToString();
                 }
                 else
                 {

@@ -36,6 +36,8 @@ namespace BRATEVEL.BTD.AnyClient
         private int _lineNo;
         private bool _waitingForResponse;
         private bool _finished;
+        private bool _started;
+        private string _notStartedReason = "The script was not started.";
         /// <summary>
         /// UTC, so local clock changes do not affect the timeout.
         /// </summary>
@@ -61,6 +63,7 @@ namespace BRATEVEL.BTD.AnyClient
             catch (Exception ex)
             {
                 _swDebugLogFile.Write("Unable to open script log file " + logFilePath, ex);
+                _notStartedReason = "Unable to open log file " + logFilePath;
                 return false;
             }
         }
@@ -87,9 +90,11 @@ namespace BRATEVEL.BTD.AnyClient
             if (commands == null || commands.Count == 0)
             {
                 errorMessage = "The command file holds no commands.";
+                _notStartedReason = errorMessage;
                 return false;
             }
             errorMessage = "";
+            _started = true;
             _commands = commands;
             _waitForEachResponse = waitForEachResponse;
             _responseTimeoutms = responseTimeoutms;
@@ -112,15 +117,7 @@ namespace BRATEVEL.BTD.AnyClient
                 return;
             }
             _waitingForResponse = false;
-            _step();
-            if (_commands.Count == 0)
-            {
-                Complete(ErrorCodes.NoError, "");
-            }
-            else
-            {
-                SendNext();
-            }
+            StepAndSendNext();
         }
 
         // Any other terminal message also ends the wait for the line sent, as it does for a
@@ -131,10 +128,15 @@ namespace BRATEVEL.BTD.AnyClient
         }
 
         #region Timeouts
-        //Polled once a second by the form...
+        //Polled once a second by the form. A script that never started ends here, since its
+        //callers only learn of the end through the completion callback.
         public void CheckTimeOuts()
         {
-            if (_waitingForResponse && (DateTime.UtcNow - _lastCommandTime).TotalMilliseconds >= _responseTimeoutms)
+            if (!_started && !_finished)
+            {
+                Complete(ErrorCodes.Error, _notStartedReason);
+            }
+            else if (_waitingForResponse && (DateTime.UtcNow - _lastCommandTime).TotalMilliseconds >= _responseTimeoutms)
             {
                 _waitingForResponse = false;
                 Complete(ErrorCodes.Error, string.Format("No response to line {0}: {1}", _lineNo, _lastCommand));
@@ -150,6 +152,11 @@ namespace BRATEVEL.BTD.AnyClient
             {
                 return;
             }
+            StepAndSendNext();
+        }
+
+        private void StepAndSendNext()
+        {
             _step();
             if (_commands.Count == 0)
             {

@@ -57,9 +57,7 @@ namespace BRATEVEL.BTD.Common
 
             SetLanguageStrings();            
 
-            // The program is one assembly, so the executing assembly is the program's; there is no
-            // entry assembly when another host (such as a test runner) loads it.
-            FileVersionInfo versionInfo = FileVersionInfo.GetVersionInfo(System.Reflection.Assembly.GetExecutingAssembly().Location);
+            FileVersionInfo versionInfo = FileVersionInfo.GetVersionInfo(System.Reflection.Assembly.GetEntryAssembly().Location);
             
             Attribute attribute = System.Reflection.Assembly.GetExecutingAssembly().GetCustomAttribute(typeof(AssemblyPartNumber));
 

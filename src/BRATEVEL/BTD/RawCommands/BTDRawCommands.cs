@@ -35,16 +35,51 @@ namespace BRATEVEL.BTD.RawCommands
             _commandSentCallback = commandSentCallback;
         }
 
-        public void SendConfigRequest() { Send("ConfigRequest"); }
+        public void SendConfigRequest()
+        {
+            Send("ConfigRequest");
+        }
+
         // The PC's local date and time, as "yyyy-MM-dd,HH:mm:ss".
-        public void SendSetBTDTime() { Send("SetBTDTime", DateTime.Now.ToString("yyyy-MM-dd,HH:mm:ss", CultureInfo.InvariantCulture)); }
-        public void SendGetBTDTime() { Send("GetBTDTime"); }
-        public void SendSetSCF(float scf) { Send("SetSCF", scf); }
-        public void SendResetEEPromToFactoryDefaults() { Send("ResetEEPromToFactoryDefaults"); }
-        public void SendResetFactoryTime() { Send("ResetFactoryTime"); }
-        public void SendDFOffsetGet() { Send("DFOffsetGet"); }
-        public void SendDFOffsetSet(int offset) { Send("DFOffsetSet", offset); }
-        public void SendAlertWarningTest(bool alertOn, bool warningOn, bool cautionOn) { Send("AlertWarningTest", alertOn, warningOn, cautionOn); }
+        public void SendSetBTDTime()
+        {
+            Send("SetBTDTime", DateTime.Now.ToString("yyyy-MM-dd,HH:mm:ss", CultureInfo.InvariantCulture));
+        }
+
+        public void SendGetBTDTime()
+        {
+            Send("GetBTDTime");
+        }
+
+        public void SendSetSCF(float scf)
+        {
+            Send("SetSCF", scf);
+        }
+
+        public void SendResetEEPromToFactoryDefaults()
+        {
+            Send("ResetEEPromToFactoryDefaults");
+        }
+
+        public void SendResetFactoryTime()
+        {
+            Send("ResetFactoryTime");
+        }
+
+        public void SendDFOffsetGet()
+        {
+            Send("DFOffsetGet");
+        }
+
+        public void SendDFOffsetSet(int offset)
+        {
+            Send("DFOffsetSet", offset);
+        }
+
+        public void SendAlertWarningTest(bool alertOn, bool warningOn, bool cautionOn)
+        {
+            Send("AlertWarningTest", alertOn, warningOn, cautionOn);
+        }
 
         // Ranges in dam, relay start and stop in minutes since midnight.
         public void SendUpdateConfig(int oh, int v, int nd, int fd, int vicinityWarningFlashes, int distantWarningFlashes, int delayPeriod,
@@ -55,14 +90,45 @@ namespace BRATEVEL.BTD.RawCommands
                 mode2AlertPers, relayStart, relayStop, sNRSensitivityLevel, lightningRatio, precipitationCharge, strongElectricField, directionFinderAmplitude);
         }
 
-        public void SendStartBTDSampling(int samplingMode) { Send("StartBTDSampling", samplingMode); }
-        public void SendStopBTDSampling() { Send("StopBTDSampling"); }
-        public void SendPerformSiteChar() { Send("PerformSiteChar"); }
-        public void SendRequestSiteChar() { Send("RequestSiteChar"); }
-        public void SendResetBTD() { Send("ResetBTD"); }
-        public void SendSelftestRequest() { Send("SelftestRequest"); }
-        public void SendRangerNVRGetValue(int varNo, int varType) { Send("RangerNVRGetValue", varNo, varType); }
-        public void SendDFNVRGetValue(int varNo, int varType) { Send("DFNVRGetValue", varNo, varType); }
+        public void SendStartBTDSampling(int samplingMode)
+        {
+            Send("StartBTDSampling", samplingMode);
+        }
+
+        public void SendStopBTDSampling()
+        {
+            Send("StopBTDSampling");
+        }
+
+        public void SendPerformSiteChar()
+        {
+            Send("PerformSiteChar");
+        }
+
+        public void SendRequestSiteChar()
+        {
+            Send("RequestSiteChar");
+        }
+
+        public void SendResetBTD()
+        {
+            Send("ResetBTD");
+        }
+
+        public void SendSelftestRequest()
+        {
+            Send("SelftestRequest");
+        }
+
+        public void SendRangerNVRGetValue(int varNo, int varType)
+        {
+            Send("RangerNVRGetValue", varNo, varType);
+        }
+
+        public void SendDFNVRGetValue(int varNo, int varType)
+        {
+            Send("DFNVRGetValue", varNo, varType);
+        }
 
         /// <summary>
         /// Arguments go in the invariant culture, bools as 1 or 0. The name is reported after the
