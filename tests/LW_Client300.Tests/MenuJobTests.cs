@@ -219,7 +219,7 @@ public class MenuJobTests
     public void About_on_a_first_start_shows_the_versions_and_serial_copies_the_serial_and_refuses_a_wrong_code()
     {
         // A first start: no settings file yet.
-        using (var client = new RunningClient("", c => File.Delete(Path.Combine(c.DataFolder, Application.ProductName + " Settings.xml"))))
+        using (var client = new RunningClient("", c => File.Delete(Path.Combine(c.DataFolder, "LW_Client300 Settings.xml"))))
         {
             ConnectTo(client, "127.0.0.1");
             string serial = null, server = null, sensor = null, clipboard = null;

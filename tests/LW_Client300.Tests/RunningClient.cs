@@ -36,13 +36,24 @@ public sealed class RunningClient : IDisposable
         // The program's server handler is a pool task that runs until the process ends; each test
         // leaves one behind, so the pool gets its threads up front instead of one by one.
         ThreadPool.SetMinThreads(200, 200);
+        // Run as `mono LW_Client300.exe`, the program is the entry assembly (the About box reads its
+        // file version from it): Program.Main starts it once, and its window closes when idle.
+        string suffix = "test" + Guid.NewGuid().ToString("N").Substring(0, 8);
+        string folder = Folder(suffix);
+        Directory.CreateDirectory(folder);
+        File.Copy(Path.Combine(Bin, "languages.db"), Path.Combine(folder, "languages.db"));
+        EventHandler close = null;
+        close = (s, e) => { Application.Idle -= close; Application.OpenForms[0].Close(); };
+        Application.Idle += close;
+        AppDomain.CurrentDomain.ExecuteAssembly(typeof(LWClient300).Assembly.Location, new[] { suffix });
+        Application.ThreadException -= LWClient300.LWClient300_UIThreadException;
+        try { Directory.Delete(folder, true); } catch (IOException) { }
     }
 
     public RunningClient(string serverArgs = null, Action<RunningClient> beforeStart = null)
     {
         string suffix = "test" + Guid.NewGuid().ToString("N").Substring(0, 8);
-        DataFolder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData),
-            Application.CompanyName, Application.ProductName + "-" + suffix);
+        DataFolder = Folder(suffix);
         Directory.CreateDirectory(DataFolder);
         File.Copy(Path.Combine(Bin, "languages.db"), Path.Combine(DataFolder, "languages.db"));
         // The stand-in and the program get free loopback ports of their own: the settings XML
@@ -67,6 +78,14 @@ public sealed class RunningClient : IDisposable
     }
 
     public readonly int BroadcastPort, ConnectionPort, HttpPort;
+
+    /// <summary>The program's data folder for an instance suffix, named as the program names it.</summary>
+    static string Folder(string suffix)
+    {
+        Assembly program = typeof(LWClient300).Assembly;
+        return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData),
+            program.GetCustomAttribute<AssemblyCompanyAttribute>().Company, program.GetCustomAttribute<AssemblyProductAttribute>().Product + "-" + suffix);
+    }
 
     /// <summary>The program's INI file, named after the running executable.</summary>
     public string IniPath { get { return Path.Combine(DataFolder, Path.GetFileNameWithoutExtension(Application.ExecutablePath) + ".ini"); } }
