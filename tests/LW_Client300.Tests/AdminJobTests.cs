@@ -17,14 +17,9 @@ using Xunit;
 /// <summary>Administrator and hidden Bratevel tab jobs (JOBS.md J18-J21, J27, J37, J40-J43, J46); stand-in password "admin".</summary>
 public class AdminJobTests
 {
-    static RunningClient Start(bool bratevelTabs = false, Action<RunningClient> beforeStart = null)
+    static RunningClient Start(Action<RunningClient> beforeStart = null)
     {
-        var client = new RunningClient("", c =>
-        {
-            if (bratevelTabs)
-                new IniFile(c.IniPath).WriteBool("Debug", "ShowBratevelTabPage", true);
-            beforeStart?.Invoke(c);
-        });
+        var client = new RunningClient("", beforeStart);
         client.WaitConnected();
         return client;
     }
@@ -35,8 +30,6 @@ public class AdminJobTests
 
     static TabPage Selected(RunningClient client) { return client.Get<TabControl>("MainTabControl").SelectedTab; }
 
-    static void Select(RunningClient client, string tab) { client.Get<TabControl>("MainTabControl").SelectedTab = client.Get<TabPage>(tab); }
-
     static bool Admin(RunningClient client) { return client.Pump(() => client.Get<bool>("adminEnabled"), 5000); }
 
     static void AdminLogin(RunningClient client)
@@ -44,8 +37,6 @@ public class AdminJobTests
         client.SelectAdministratorTab("admin");
         Assert.True(Admin(client));
     }
-
-    static void Click(RunningClient client, string button) { client.Get<Button>(button).PerformClick(); }
 
     [Fact]
     public void J18_administrator_tab_logs_in_with_the_server_password()
@@ -73,7 +64,7 @@ public class AdminJobTests
     [Fact]
     public void J18_J40_a_second_administrator_is_refused_until_kick_admin()
     {
-        using (var client = Start(true))
+        using (var client = Start(RunningClient.ShowBratevelTabs))
         using (var other = new TcpClient("127.0.0.1", client.ConnectionPort))
         {
             string hash = PasswordHash.GenerateHash("admin");
@@ -83,8 +74,8 @@ public class AdminJobTests
             client.SelectAdministratorTab("admin");
             Assert.True(client.Pump(() => client.SawMessage("already")));
             Assert.False(client.Get<bool>("adminEnabled"));
-            Select(client, "BratevelTabPage");
-            Click(client, "KickAdminButton");
+            client.ShowTab("BratevelTabPage");
+            client.Click("KickAdminButton");
             Assert.True(client.Pump(() => client.ServerSaw("KICK-ADMIN")));
             AdminLogin(client);
         }
@@ -97,18 +88,16 @@ public class AdminJobTests
         {
             client.DialogHandler = null;
             Assert.True(client.Pump(() => client.Get<Button>("AdministratorLogOffButton").CanSelect));
-            Click(client, "AdministratorLogOffButton");
+            client.Click("AdministratorLogOffButton");
             Assert.True(client.Pump(() => client.ServerSaw("ADMIN-DISABLE")));
             Assert.False(client.Get<TabPage>("AdministratorTabPage").Enabled);
             Assert.Same(client.Get<TabPage>("MainTabPage"), Selected(client));
         }
     }
 
-    /// <summary>Logs in and changes the password from current to "newpass" in the UserDetails dialog.</summary>
+    /// <summary>Changes the password from current to "newpass" in the UserDetails dialog.</summary>
     static void ChangePassword(RunningClient client, string current)
     {
-        client.Licence(true);
-        AdminLogin(client);
         client.DialogHandler = f =>
         {
             if (!(f is UserDetails)) return false;
@@ -119,13 +108,13 @@ public class AdminJobTests
             return true;
         };
         Assert.True(client.Pump(() => client.Get<Button>("ChangePasswordButton").CanSelect));
-        Click(client, "ChangePasswordButton");
+        client.Click("ChangePasswordButton");
     }
 
     [Fact]
     public void J20_change_password_is_accepted_and_becomes_the_admin_hash()
     {
-        using (var client = Start())
+        using (var client = AdminLicensed())
         {
             ChangePassword(client, "admin");
             Assert.True(client.Pump(() => client.SawMessage("Password Updated OK")));
@@ -136,7 +125,7 @@ public class AdminJobTests
     [Fact]
     public void J20_a_wrong_current_password_is_rejected()
     {
-        using (var client = Start())
+        using (var client = AdminLicensed())
         {
             ChangePassword(client, "wrong");
             Assert.True(client.Pump(() => client.SawMessage("current password")));
@@ -154,7 +143,7 @@ public class AdminJobTests
             saved.Load(XMLClient300Settings.XMLFilePath(client.DataFolder));
         }
         // The next start reads the administrator settings the first one saved (its own ports stay).
-        using (var client = Start(false, c =>
+        using (var client = Start(c =>
         {
             var xml = new XmlDocument();
             xml.Load(XMLClient300Settings.XMLFilePath(c.DataFolder));
@@ -173,13 +162,12 @@ public class AdminJobTests
         client.Get<TextBox>("LatitudeTextBox").Text = lat;
         client.Get<TextBox>("LongitudeTextBox").Text = lon;
         Assert.True(client.Pump(() => client.Get<Button>("UpdateMapSettingsButton").CanSelect));
-        Click(client, "UpdateMapSettingsButton");
+        client.Click("UpdateMapSettingsButton");
     }
 
     static RunningClient AdminLicensed()
     {
-        var client = Start();
-        client.Licence(true);
+        var client = RunningClient.Licensed();
         AdminLogin(client);
         return client;
     }
@@ -211,12 +199,12 @@ public class AdminJobTests
     [Fact]
     public void J37_hidden_tabs_from_the_ini_hide_and_come_back_on_alt_right_click()
     {
-        using (var client = Start(true))
+        using (var client = Start(RunningClient.ShowBratevelTabs))
         {
             var tabs = client.Get<TabControl>("MainTabControl");
             Assert.Equal(5, tabs.TabPages.Count);
-            Select(client, "BratevelTabPage");
-            Click(client, "HideBratevelTabButton");
+            client.ShowTab("BratevelTabPage");
+            client.Click("HideBratevelTabButton");
             Assert.Equal(3, tabs.TabPages.Count);
             AltRightClick(client, client.Get<PictureBox>("LogoPictureBox"));
             Assert.True(client.Pump(() => tabs.TabPages.Count == 5));
@@ -226,17 +214,17 @@ public class AdminJobTests
     [Fact]
     public void J40_server_version_set_clients_module_info_and_allow_connect()
     {
-        using (var client = Start(true))
+        using (var client = Start(RunningClient.ShowBratevelTabs))
         {
-            Select(client, "BratevelTabPage");
-            Click(client, "ServerVersionButton");
+            client.ShowTab("BratevelTabPage");
+            client.Click("ServerVersionButton");
             client.Get<TextBox>("ClientParametersTextBox").Text = "3";
-            Click(client, "LotsOfClientsButton");
+            client.Click("LotsOfClientsButton");
             // Also waits for the start's module-info polling to end.
             Assert.True(client.Pump(() => client.ServerSaw("SERVER-VERSION") && client.ServerSaw("client limit now 3")
                 && client.Get<int>("_nextModuleInfoToGet") >= ModuleInfo.ModuleInfos.Length));
             int polls = Count(client, "MODULE-INFO,0");
-            Click(client, "GetModuleInfoButton");
+            client.Click("GetModuleInfoButton");
             Assert.True(client.Pump(() => Count(client, "MODULE-INFO,0") > polls));
             var allow = client.Get<CheckBox>("AllowConnectCheckBox");
             allow.Checked = false;
@@ -249,18 +237,17 @@ public class AdminJobTests
     [Fact]
     public void J41_override_states_fake_flash_and_clear_history()
     {
-        using (var client = Start(true))
+        using (var client = RunningClient.Licensed("", RunningClient.ShowBratevelTabs))
         {
-            client.Licence(true);
-            Select(client, "BratevelTabPage");
+            client.ShowTab("BratevelTabPage");
             client.Get<CheckBox>("OverrideServerStatesCheckBox").Checked = true;
             client.Get<CheckBox>("OverrideWarningCheckBox").Checked = true;
             Assert.True(client.Form.WarningActive);
-            Click(client, "FakeFlashesButton");
+            client.Click("FakeFlashesButton");
             Assert.True(client.Form.AlertActive);
             var flashes = (System.Collections.ICollection)RunningClient.Member(client.Get<object>("_flashProc"), "_globalFlashQ");
             Assert.NotEmpty(flashes);
-            Click(client, "ClearFlashHistoryButton");
+            client.Click("ClearFlashHistoryButton");
             Assert.Empty(flashes);
         }
     }
@@ -268,11 +255,11 @@ public class AdminJobTests
     [Fact]
     public void J42_display_tweaks_show_antenna_counts_green_snoozed_lamp_and_mask_the_df_fault()
     {
-        using (var client = Start(true))
+        using (var client = Start(RunningClient.ShowBratevelTabs))
         {
             AdminLogin(client);
-            Select(client, "MainTabPage");
-            Click(client, "ViewSystemStatusStatusButton");
+            client.ShowTab("MainTabPage");
+            client.Click("ViewSystemStatusStatusButton");
             var saturation = C<Label>(client.Get<Form>("_systemStatusDialog"), "SaturationLabel");
             Assert.False(saturation.Visible);
             client.Get<CheckBox>("ShowAntennaCountsCheckBox").Checked = true;
@@ -294,15 +281,14 @@ public class AdminJobTests
     [Fact]
     public void J43_readback_source_is_the_last_field_of_the_export_read()
     {
-        using (var client = Start(true))
+        using (var client = RunningClient.Licensed("", RunningClient.ShowBratevelTabs))
         {
-            client.Licence(true);
-            Select(client, "BratevelTabPage");
+            client.ShowTab("BratevelTabPage");
             client.Get<RadioButton>("ReadbackSourceClientDBRadioButton").Checked = true;
-            Select(client, "ClientSettingsTabPage");
+            client.ShowTab("ClientSettingsTabPage");
             string csv = Path.Combine(client.DataFolder, "export.csv");
             client.DialogHandler = f => RunningClient.AnswerFileDialog(f, csv);
-            Click(client, "ExportDataButton");
+            client.Click("ExportDataButton");
             Assert.True(client.Pump(() => Count(client, "READ,", ",2") == 1));
         }
     }
@@ -310,10 +296,10 @@ public class AdminJobTests
     [Fact]
     public void J46_default_quick_commands_are_written_to_the_ini()
     {
-        using (var client = Start(true))
+        using (var client = Start(RunningClient.ShowBratevelTabs))
         {
-            Select(client, "BratevelTabPage");
-            Click(client, "WriteQuickCommandsToIniButton");
+            client.ShowTab("BratevelTabPage");
+            client.Click("WriteQuickCommandsToIniButton");
             Assert.Equal(42, new IniFile(client.IniPath).ReadKeys("TerminalQuickCommands").Length);
         }
     }

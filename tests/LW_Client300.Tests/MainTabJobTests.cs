@@ -13,15 +13,6 @@ using Xunit;
 /// </summary>
 public class MainTabJobTests
 {
-    /// <summary>Connected and licensed.</summary>
-    static RunningClient Licensed()
-    {
-        var client = new RunningClient("");
-        client.WaitConnected();
-        client.Licence(true);
-        return client;
-    }
-
     /// <summary>The simulator's first flashes: flash i lies in band i (overhead, vicinity, near, far), bearing i × 90°.</summary>
     static void SendFlashes(RunningClient client, int count)
     {
@@ -37,7 +28,7 @@ public class MainTabJobTests
     {
         client.SelectAdministratorTab("admin");
         Assert.True(client.Pump(() => client.Get<bool>("adminEnabled")));
-        client.Get<TabControl>("MainTabControl").SelectedTab = client.Get<TabPage>("MainTabPage");
+        client.ShowTab("MainTabPage");
     }
 
     static bool Lamp(RunningClient client, string lamp, string bitmap)
@@ -55,7 +46,7 @@ public class MainTabJobTests
     [Fact]
     public void J01_monitoring_counts_logs_lights_and_maps_the_simulated_flashes()
     {
-        using (var client = Licensed())
+        using (var client = RunningClient.Licensed())
         {
             var map = client.Get<PictureBox>("FlashMapPictureBox");
             SendFlashes(client, 4);
@@ -82,7 +73,7 @@ public class MainTabJobTests
     [Fact]
     public void J02_muting_holds_the_alert_warning_and_caution_lamps_steady()
     {
-        using (var client = Licensed())
+        using (var client = RunningClient.Licensed())
         {
             SendFlashes(client, 3);
             string[] lamps = { "Alert", "Warning", "Caution" };
@@ -101,7 +92,7 @@ public class MainTabJobTests
     [Fact]
     public void J03_clear_all_asks_then_clears_the_sensor_alarms()
     {
-        using (var client = Licensed())
+        using (var client = RunningClient.Licensed())
         {
             LogInAsAdministrator(client);
             SendFlashes(client, 1);
@@ -117,7 +108,7 @@ public class MainTabJobTests
     [Fact]
     public void J04_details_opens_a_status_window_that_a_selftest_fills_and_that_reopens()
     {
-        using (var client = Licensed())
+        using (var client = RunningClient.Licensed())
         {
             LogInAsAdministrator(client);
             var details = client.Get<Button>("ViewSystemStatusStatusButton");
@@ -139,7 +130,7 @@ public class MainTabJobTests
     public void J05_activity_log_is_saved_to_a_text_file_and_cleared()
     {
         string path = Path.Combine(Path.GetTempPath(), Guid.NewGuid().ToString("N") + ".txt");
-        using (var client = Licensed())
+        using (var client = RunningClient.Licensed())
         {
             SendFlashes(client, 1);
             var log = client.Get<TextBox>("ActivityLogTextBox");
@@ -190,10 +181,10 @@ public class MainTabJobTests
     [Fact]
     public void J59_a_rising_alarm_brings_the_main_tab_to_the_front()
     {
-        using (var client = Licensed())
+        using (var client = RunningClient.Licensed())
         {
             var tabs = client.Get<TabControl>("MainTabControl");
-            tabs.SelectedTab = client.Get<TabPage>("ClientSettingsTabPage");
+            client.ShowTab("ClientSettingsTabPage");
             SendFlashes(client, 1);
             Assert.True(client.Pump(() => tabs.SelectedTab == client.Get<TabPage>("MainTabPage")));
         }
@@ -202,7 +193,7 @@ public class MainTabJobTests
     [Fact]
     public void J59_a_sensor_command_that_never_completes_times_out()
     {
-        using (var client = Licensed())
+        using (var client = RunningClient.Licensed())
         {
             // Acks count only for an administrator, so this user's Stop Sampling never completes.
             client.Call("BTDSeqStopSampling");

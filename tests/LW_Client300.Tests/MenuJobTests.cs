@@ -34,12 +34,6 @@ public class MenuJobTests
         target.GetType().GetMethod(method, BindingFlags.Instance | BindingFlags.NonPublic).Invoke(target, args);
     }
 
-    static bool ClickYes(Form box)
-    {
-        RunningClient.Click(box, "Yes");
-        return true;
-    }
-
     /// <summary>Connects to the stand-in at a given address, as File → Network's settings do.</summary>
     static void ConnectTo(RunningClient client, string address)
     {
@@ -69,8 +63,7 @@ public class MenuJobTests
                         return false;
                     Find<TextBox>(f, "UserNameTextBox").Text = "user";
                     Find<TextBox>(f, "PasswordTextBox").Text = password;
-                    RunningClient.Click(f, "OK");
-                    return true;
+                    return RunningClient.Click(f, "OK");
                 };
                 RunningClient.Click(d, "Disconnect");
                 client.Pump(() => server.Disconnected);
@@ -107,7 +100,7 @@ public class MenuJobTests
             string[] seen = new string[4];
             OnDialog<NetworkSettingsDialog>(client, d =>
             {
-                client.DialogHandler = ClickYes;
+                client.DialogHandler = f => RunningClient.Click(f, "Yes");
                 ListView list = Find<ListView>(d, "PreviousConnectionsListView");
                 RunningClient.Click(d, "Disconnect");
                 client.Pump(() => server.Disconnected);
@@ -184,7 +177,7 @@ public class MenuJobTests
             int one = 0, all = 0, cleared = -1;
             OnDialog<MappingDialog>(client, d =>
             {
-                client.DialogHandler = ClickYes;
+                client.DialogHandler = f => RunningClient.Click(f, "Yes");
                 Find<ComboBox>(d, "MapTypeComboBox").SelectedIndex = 1;
                 Find<TextBox>(d, "LanguageCodeTextBox").Text = "de";
                 Find<CheckBox>(d, "DownloadMapsCheckBox").Checked = false;

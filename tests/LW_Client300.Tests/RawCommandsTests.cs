@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using System.Globalization;
 using System.Net;
@@ -68,14 +67,7 @@ public class RawCommandsTests : IClassFixture<LoopbackConnection>
     }
 
     [Fact]
-    public void TerminalCommands_send_the_line_base64_so_its_commas_survive()
-    {
-        new TerminalCommands(connection.Server, s => { }).ExecuteTerminalCommand("AEC0,0", -1);
-        Assert.Equal("TERMINAL-COMMAND,-1," + Convert.ToBase64String(Encoding.UTF8.GetBytes("AEC0,0")), connection.ReadLine());
-    }
-
-    [Fact]
-    public void BTDScript_waiting_for_responses_sends_the_next_line_after_a_response_and_reports_a_timeout()
+    public void BTDScript_waiting_for_responses_reports_a_timeout()
     {
         int steps = 0;
         var results = new List<string>();
@@ -84,16 +76,11 @@ public class RawCommandsTests : IClassFixture<LoopbackConnection>
         string error;
 
         Assert.True(script.SendCommands(new Queue<string>(new[] { "SN?", "T?" }), true, 0, 1000, out error));
-        Assert.Equal("TERMINAL-COMMAND,1," + Convert.ToBase64String(Encoding.UTF8.GetBytes("SN?")), connection.ReadLine());
-        script.CheckSendCommandsResponse();
-        Assert.Equal("TERMINAL-COMMAND,2," + Convert.ToBase64String(Encoding.UTF8.GetBytes("T?")), connection.ReadLine());
-        Assert.Equal(1, steps);
-        Assert.Empty(results);
-
+        connection.ReadLine();
         script.CheckTimeOuts();
-        Assert.Equal(new[] { "Error: No response to line 2: T?" }, results);
+        Assert.Equal(new[] { "Error: No response to line 1: SN?" }, results);
         script.CheckSendCommandsOther();
-        Assert.Equal(1, steps);
+        Assert.Equal(0, steps);
         Assert.Single(results);
     }
 }

@@ -111,6 +111,29 @@ public sealed class RunningClient : IDisposable
 
     public void Licence(bool activated) { Set("LicenceActivated", activated); }
 
+    /// <summary>Started against the stand-in, connected and licensed.</summary>
+    public static RunningClient Licensed(string serverArgs = "", Action<RunningClient> beforeStart = null)
+    {
+        var client = new RunningClient(serverArgs, beforeStart);
+        try
+        {
+            client.WaitConnected();
+        }
+        catch
+        {
+            client.Dispose();
+            throw;
+        }
+        client.Licence(true);
+        return client;
+    }
+
+    /// <summary>For beforeStart: the INI setting that shows the hidden Bratevel and Terminal tabs (J37).</summary>
+    public static void ShowBratevelTabs(RunningClient client) { new IniFile(client.IniPath).WriteBool("Debug", "ShowBratevelTabPage", true); }
+
+    /// <summary>Brings the named page of the main tab control to the front.</summary>
+    public void ShowTab(string page) { Get<TabControl>("MainTabControl").SelectedTab = Get<TabPage>(page); }
+
     /// <summary>Selects the Administrator tab as a user does and answers its login dialog with the password.</summary>
     public void SelectAdministratorTab(string password)
     {
@@ -119,10 +142,9 @@ public sealed class RunningClient : IDisposable
             if (!(f is UserLogin))
                 return false;
             ((TextBox)Member(f, "PasswordTextBox")).Text = password;
-            Click(f, "OK");
-            return true;
+            return Click(f, "OK");
         };
-        Get<TabControl>("MainTabControl").SelectedTab = Get<TabPage>("AdministratorTabPage");
+        ShowTab("AdministratorTabPage");
     }
 
     public bool Pump(Func<bool> until, int timeoutMs = 10000)
@@ -172,17 +194,20 @@ public sealed class RunningClient : IDisposable
         return true;
     }
 
-    /// <summary>Clicks the button with the given text, or the first button when text is null.</summary>
-    public static void Click(Control parent, string text)
+    /// <summary>Clicks the button with the given text, or the first button when text is null; true, for a DialogHandler.</summary>
+    public static bool Click(Control parent, string text)
     {
         foreach (Button b in Buttons(parent))
             if (text == null || b.Text == text)
             {
                 b.PerformClick();
-                return;
+                return true;
             }
         throw new InvalidOperationException("no button " + text);
     }
+
+    /// <summary>Clicks the main window's button of the given field name.</summary>
+    public void Click(string button) { Get<Button>(button).PerformClick(); }
 
     static IEnumerable<Button> Buttons(Control parent)
     {

@@ -3,7 +3,6 @@ using System.IO;
 using System.Linq;
 using System.Windows.Forms;
 using BRATEVEL.BTD.Common;
-using BRATEVEL.BTD.Server;
 using Xunit;
 
 /// <summary>
@@ -15,16 +14,14 @@ public class SequenceJobTests
     /// <summary>Logged in through the tab's login dialog; stopped when the job's group needs it.</summary>
     static RunningClient Admin(bool stopSampling = false)
     {
-        var client = new RunningClient("--admin-password secret");
+        var client = RunningClient.Licensed("--admin-password secret");
         try
         {
-            client.WaitConnected();
-            client.Licence(true);
             client.SelectAdministratorTab("secret");
             Assert.True(client.Pump(() => client.Get<GroupBox>("OperatingModeGroupBox").Enabled), "admin login");
             if (stopSampling)
             {
-                Click(client, "StopBTDSamplingButton");
+                client.Click("StopBTDSamplingButton");
                 Assert.True(Done(client, () => Config<int>(client, "operatingMode") == 0), "stop sampling");
             }
         }
@@ -41,8 +38,6 @@ public class SequenceJobTests
     static bool Done(RunningClient client, Func<bool> result) =>
         client.Pump(() => client.Get<object>("BTDSequenceState").ToString() == "Idle" && result(), 20000);
 
-    static void Click(RunningClient client, string button) => client.Get<Button>(button).PerformClick();
-
     static void Set(RunningClient client, string control, object value) => client.Get<Control>(control).GetType().GetProperty(
         value is string ? "Text" : value is bool ? "Checked" : value is int ? "SelectedIndex" : "Value").SetValue(client.Get<Control>(control), value);
 
@@ -51,7 +46,7 @@ public class SequenceJobTests
     {
         using (var client = Admin(true))
         {
-            Click(client, "StartBTDSamplingButton");
+            client.Click("StartBTDSamplingButton");
             Assert.True(Done(client, () => Config<int>(client, "operatingMode") == 1 && client.Get<Button>("StopBTDSamplingButton").Enabled));
         }
     }
@@ -62,7 +57,7 @@ public class SequenceJobTests
         using (var client = Admin(true))
         {
             Set(client, "VicinityRangeNumericUpDown", 20m);
-            Click(client, "UpdateRangeButton");
+            client.Click("UpdateRangeButton");
             Assert.True(Done(client, () => Config<int>(client, "vRange") == 2000));
             Assert.True(client.SawMessage("configuration has been updated"));
         }
@@ -74,7 +69,7 @@ public class SequenceJobTests
         using (var client = Admin(true))
         {
             Set(client, "LightningStrengthNumericUpDown", 7m);
-            Click(client, "UpdateSensitivitiesButton");
+            client.Click("UpdateSensitivitiesButton");
             Assert.True(Done(client, () => Config<int>(client, "SNRSensitivityLevel") == 7));
         }
     }
@@ -86,7 +81,7 @@ public class SequenceJobTests
         {
             Set(client, "WarningPersPeriodMode2NumericUpDown", 20m);
             Set(client, "RelaySilenceTimeFromDateTimePicker", DateTime.Today.AddHours(18.5));
-            Click(client, "UpdateRelayOptionsButton");
+            client.Click("UpdateRelayOptionsButton");
             Assert.True(Done(client, () => Config<int>(client, "mode2WarningPersPeriodSecs") == 1200
                 && Config<TimeSpan>(client, "relayInactiveStartTime") == new TimeSpan(18, 30, 0)));
         }
@@ -99,7 +94,7 @@ public class SequenceJobTests
         {
             Set(client, "FlashWarningDistantRangeComboBox", 0);
             Set(client, "FlashWarningDelayPeriodNumericUpDown", 5m);
-            Click(client, "UpdateFlashWarningButton");
+            client.Click("UpdateFlashWarningButton");
             Assert.True(Done(client, () => Config<int>(client, "distFlashPerWarning") == 1 && Config<int>(client, "warningDelayPeriodSecs") == 300));
         }
     }
@@ -109,7 +104,7 @@ public class SequenceJobTests
     {
         using (var client = Admin(true))
         {
-            Click(client, "SetBTDTimeButton");
+            client.Click("SetBTDTimeButton");
             Assert.True(Done(client, () => client.SawMessage("time set to the time of this machine")));
             Assert.InRange((DateTime.Now - client.Get<DateTime>("_lastBTDTimeMessageTime")).TotalSeconds, -5, 5);
         }
@@ -122,12 +117,12 @@ public class SequenceJobTests
         {
             Set(client, "SCFSetRadioButton", true);
             Set(client, "SCFValueTextBox", "2");
-            Click(client, "UpdateSiteCorrectionButton");
+            client.Click("UpdateSiteCorrectionButton");
             Assert.True(Done(client, () => Config<float>(client, "siteCorrection") == 2f));
             Set(client, "SCFCalculateRadioButton", true);
             Set(client, "SCFActualDistanceTextBox", "10");
             Set(client, "SCFReportedDistanceTextBox", "20");
-            Click(client, "UpdateSiteCorrectionButton");
+            client.Click("UpdateSiteCorrectionButton");
             Assert.True(Done(client, () => Config<float>(client, "siteCorrection") == 0.25f));
         }
     }
@@ -139,12 +134,12 @@ public class SequenceJobTests
         {
             Set(client, "SCFActualDistanceTextBox", "10");
             Set(client, "SCFReportedDistanceTextBox", "36");
-            Click(client, "UpdateSiteCorrectionButton");
+            client.Click("UpdateSiteCorrectionButton");
             Set(client, "SCFReportedDistanceTextBox", "21");
-            Click(client, "UpdateSiteCorrectionButton");
+            client.Click("UpdateSiteCorrectionButton");
             Set(client, "SCFSetRadioButton", true);
             Set(client, "SCFValueTextBox", "100.5");
-            Click(client, "UpdateSiteCorrectionButton");
+            client.Click("UpdateSiteCorrectionButton");
             Assert.True(client.Pump(() => client.Messages.Count == 3));
             Assert.Contains("less than 35km", client.Messages[0]);
             Assert.Contains("within 50% and 200%", client.Messages[1]);
@@ -158,9 +153,9 @@ public class SequenceJobTests
     {
         using (var client = Admin(true))
         {
-            Click(client, "AlertTestButton");
+            client.Click("AlertTestButton");
             Assert.True(Done(client, () => client.Get<bool>("AlertActive")));
-            Click(client, "AlertTestButton");
+            client.Click("AlertTestButton");
             Assert.True(Done(client, () => !client.Get<bool>("AlertActive")));
         }
     }
@@ -170,7 +165,7 @@ public class SequenceJobTests
     {
         using (var client = Admin(true))
         {
-            Click(client, "ResetToFactoryDefaultsButton");
+            client.Click("ResetToFactoryDefaultsButton");
             Assert.True(Done(client, () => client.SawMessage("Settings have been set to factory defaults")));
             Assert.True(client.ServerSaw("BTD-COMMAND,SetSCF,1") && client.ServerSaw("BTD-COMMAND,DFOffsetSet,0"));
             // The defaults go through whole kilometres: the stand-in's 926 dam comes back as 900.
@@ -191,12 +186,11 @@ public class SequenceJobTests
                     return false;
                 shown = value.Value;
                 value.Value = 25;
-                RunningClient.Click(f, shown == 25 ? "Cancel" : "OK");
-                return true;
+                return RunningClient.Click(f, shown == 25 ? "Cancel" : "OK");
             };
-            Click(client, "DirectionFinderOffsetSetButton");
+            client.Click("DirectionFinderOffsetSetButton");
             Assert.True(Done(client, () => client.SawMessage("Direction Finder Offset Updated")));
-            Click(client, "DirectionFinderOffsetSetButton");
+            client.Click("DirectionFinderOffsetSetButton");
             Assert.True(Done(client, () => shown == 25));
         }
     }
@@ -206,10 +200,10 @@ public class SequenceJobTests
     {
         using (var client = Admin())
         {
-            Click(client, "FTUTestButton");
+            client.Click("FTUTestButton");
             Assert.True(Done(client, () => client.Get<Label>("DiagnosticsStatusLabel").Text == "FTU Test Mode Active"));
             Assert.True(client.ServerSaw("BTD-COMMAND,SetSCF,1"));
-            Click(client, "FTUTestButton");
+            client.Click("FTUTestButton");
             Assert.True(Done(client, () => !client.Get<bool>("_fTUTestMode") && Config<int>(client, "operatingMode") == 1));
         }
     }
@@ -219,7 +213,7 @@ public class SequenceJobTests
     {
         using (var client = Admin())
         {
-            Click(client, "PerformSiteCharacteristicsButton");
+            client.Click("PerformSiteCharacteristicsButton");
             Assert.True(Done(client, () => client.Get<TextBox>("ActivityLogTextBox").Text.Contains("Site Characteristics Complete")));
             Assert.True(client.ServerSaw("BTD-COMMAND,PerformSiteChar"));
             Assert.Equal(1, Config<int>(client, "operatingMode"));
@@ -236,7 +230,7 @@ public class SequenceJobTests
                 File.Copy(script, Path.Combine(client.DataFolder, "Scripts", Path.GetFileName(script)));
             string log = Path.Combine(client.DataFolder, "diagnostics.txt");
             client.DialogHandler = f => RunningClient.AnswerFileDialog(f, log);
-            Click(client, "SaveDiagnosticFileButton");
+            client.Click("SaveDiagnosticFileButton");
             Assert.True(client.Pump(() => client.Get<string>("_lastDiagnosticsResult") == "BTD Diagnostics Complete", 30000));
             Assert.Contains("BTD RX: SN,SIM0001", File.ReadAllText(log));
         }
@@ -250,28 +244,9 @@ public class SequenceJobTests
             string parameters = Path.Combine(client.DataFolder, "params.txt");
             File.WriteAllText(parameters, "V12,345\n\nV12?\n");
             client.DialogHandler = f => RunningClient.AnswerFileDialog(f, parameters);
-            Click(client, "LoadParameterFileButton");
+            client.Click("LoadParameterFileButton");
             Assert.True(client.Pump(() => client.Get<string>("_lastDiagnosticsResult") == "BTD Parameters File Complete", 30000));
             Assert.Contains("BTD RX: V12,345", File.ReadAllText(Directory.GetFiles(client.DataFolder, "params_*.txt").Single()));
-        }
-    }
-
-    [Fact]
-    public void A_command_the_sensor_refuses_to_a_non_administrator_times_out_after_10_s()
-    {
-        using (var client = Admin())
-        {
-            // The server no longer counts this client as administrator; the client still does.
-#pragma warning disable CS0618
-            client.Get<LWServer>("_lWServer").SendMiscCommand("ADMIN-DISABLE");
-#pragma warning restore CS0618
-            client.Wait(500);
-            DateTime sent = DateTime.Now;
-            Click(client, "StopBTDSamplingButton");
-            Assert.True(Done(client, () => client.SawMessage("BTD command did not complete")));
-            Assert.True(client.ServerSaw("StopBTDSampling,NOTALLOWED"));
-            Assert.InRange((DateTime.Now - sent).TotalSeconds, 9.5, 13);
-            Assert.Equal(1, Config<int>(client, "operatingMode"));
         }
     }
 

@@ -14,11 +14,6 @@ using Xunit;
 /// <summary>The User Settings tab (J13–J17), its leave check, and the INI and XML files behind it.</summary>
 public class SettingsJobTests
 {
-    static void SettingsTab(RunningClient client)
-    {
-        client.Get<TabControl>("MainTabControl").SelectedTab = client.Get<TabPage>("ClientSettingsTabPage");
-    }
-
     static Client300UserSettings Saved(RunningClient client) { return client.Get<Client300UserSettings>("client300Configuration"); }
 
     [Fact]
@@ -28,7 +23,7 @@ public class SettingsJobTests
         Directory.CreateDirectory(Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.Personal), ".mono/registry/CurrentUser/software/microsoft/windows/currentversion/run"));
         using (var client = new RunningClient())
         {
-            SettingsTab(client);
+            client.ShowTab("ClientSettingsTabPage");
             Func<object> run = () => Registry.CurrentUser.OpenSubKey(@"SOFTWARE\Microsoft\Windows\CurrentVersion\Run").GetValue("Lightning Works Client300");
             client.Get<CheckBox>("AutoStartCheckBox").Checked = true;
             client.Get<CheckBox>("AutoStartMinimisedCheckBox").Checked = true;
@@ -47,7 +42,7 @@ public class SettingsJobTests
     {
         using (var client = new RunningClient())
         {
-            SettingsTab(client);
+            client.ShowTab("ClientSettingsTabPage");
             client.Get<ComboBox>("DistanceUnitsSelectorComboBox").SelectedIndex = 1;
             client.Get<Button>("SaveUnitsButton").PerformClick();
             Assert.Equal(1, Saved(client).DistanceUnitIndex);
@@ -61,7 +56,7 @@ public class SettingsJobTests
     {
         using (var client = new RunningClient())
         {
-            SettingsTab(client);
+            client.ShowTab("ClientSettingsTabPage");
             client.Get<NumericUpDown>("MaximumFlashDisplayTimeNumericUpDown").Value = 30;
             client.Get<Button>("SaveFlashDisplaySettingsButton").PerformClick();
             Assert.Equal(30, Saved(client).FlashDisplayTime);
@@ -75,7 +70,7 @@ public class SettingsJobTests
     {
         using (var client = new RunningClient())
         {
-            SettingsTab(client);
+            client.ShowTab("ClientSettingsTabPage");
             client.Get<ComboBox>("LocalAlertSoundComboBox").SelectedIndex = 3;
             // Mono's SoundPlayer holds the decoded WAV once Play has sent it to the (ALSA) device.
             var player = client.Get<SoundPlayer>("_soundPlayerAlert");
@@ -94,13 +89,11 @@ public class SettingsJobTests
     [Fact]
     public void J17_export_writes_the_day_from_the_server_to_CSV()
     {
-        using (var client = new RunningClient(""))
+        using (var client = RunningClient.Licensed())
         {
-            client.WaitConnected();
-            client.Licence(true);
             // A status the stand-in keeps for READ has arrived.
             Assert.True(client.Pump(() => client.Get<bool>("GoodBTDStatusReceived"), 10000), "no status");
-            SettingsTab(client);
+            client.ShowTab("ClientSettingsTabPage");
             string csv = Path.Combine(client.DataFolder, "day.csv");
             client.DialogHandler = f => RunningClient.AnswerFileDialog(f, csv);
             client.Get<Button>("ExportDataButton").PerformClick();
@@ -118,7 +111,7 @@ public class SettingsJobTests
     {
         using (var client = new RunningClient())
         {
-            SettingsTab(client);
+            client.ShowTab("ClientSettingsTabPage");
             client.Get<DateTimePicker>("StartTimeSelectDateTimePicker").Value = DateTime.Today.AddDays(1);
             client.Get<Button>("ExportDataButton").PerformClick();
             Assert.Single(client.Messages);
@@ -132,18 +125,18 @@ public class SettingsJobTests
     {
         using (var client = new RunningClient())
         {
-            SettingsTab(client);
+            client.ShowTab("ClientSettingsTabPage");
             var tabs = client.Get<TabControl>("MainTabControl");
             var units = client.Get<ComboBox>("DistanceUnitsSelectorComboBox");
             units.SelectedIndex = 2;
             units.Focus();
-            client.DialogHandler = f => { RunningClient.Click(f, "No"); return true; };
-            tabs.SelectedTab = client.Get<TabPage>("MainTabPage");
+            client.DialogHandler = f => RunningClient.Click(f, "No");
+            client.ShowTab("MainTabPage");
             Assert.True(client.Pump(() => tabs.SelectedTab.Name == "ClientSettingsTabPage"));
             Assert.Equal(2, units.SelectedIndex);
             client.DialogHandler = null;
             units.Focus();
-            tabs.SelectedTab = client.Get<TabPage>("MainTabPage");
+            client.ShowTab("MainTabPage");
             client.Wait(200);
             Assert.Equal(2, client.Messages.Count);
             Assert.Equal("MainTabPage", tabs.SelectedTab.Name);

@@ -13,29 +13,9 @@ using Xunit;
 /// <summary>J38 replay, J44/J54 the debug and terminal logs, J48 and J55-J58 the BTD simulator (JOBS.md §3.E, §3.G).</summary>
 public class SimulatorJobTests
 {
-    /// <summary>The program with its hidden Bratevel and Terminal tabs shown by the INI setting (J37).</summary>
-    static RunningClient Start(string serverArgs = null)
-    {
-        return new RunningClient(serverArgs, c => new IniFile(c.IniPath).WriteString("Debug", "ShowBratevelTabPage", "true"));
-    }
-
-    /// <summary>Connected to the stand-in and licensed.</summary>
-    static RunningClient Connected()
-    {
-        RunningClient client = Start("");
-        client.WaitConnected();
-        client.Licence(true);
-        return client;
-    }
-
-    static void ShowTab(RunningClient client, string page)
-    {
-        client.Get<TabControl>("MainTabControl").SelectedTab = client.Get<TabPage>(page);
-    }
-
     static Form OpenSimulator(RunningClient client)
     {
-        ShowTab(client, "BratevelTabPage");
+        client.ShowTab("BratevelTabPage");
         client.Get<Button>("BTDSimulatorButton").PerformClick();
         return client.Get<Form>("_bTD300Simulator");
     }
@@ -50,12 +30,6 @@ public class SimulatorJobTests
             return client.ServerOutput.Last(l => l != null && l.Contains("SIMULATE-BTD-COMMAND " + kind)).Split(' ')[4].Split(',');
     }
 
-    static bool Click(Form dialog, string button)
-    {
-        RunningClient.Click(dialog, button);
-        return true;
-    }
-
     static bool Count(RunningClient client, string label, string text)
     {
         return client.Pump(() => client.Get<Label>(label).Text == text, 5000);
@@ -64,17 +38,17 @@ public class SimulatorJobTests
     [Fact]
     public void J38_replay_pauses_runs_fast_offers_the_map_copy_and_stops_on_a_second_press()
     {
-        using (var client = Connected())
+        using (var client = RunningClient.Licensed("", RunningClient.ShowBratevelTabs))
         {
             C<Button>(OpenSimulator(client), "SendFlashMessageButton").PerformClick();
             string[] f = SimulatedLine(client, "DATA:");
             Assert.True(Count(client, "OverheadCountLabel", "1"));
             client.Wait(5500);
-            ShowTab(client, "BratevelTabPage");
+            client.ShowTab("BratevelTabPage");
             DateTime start = DateTime.ParseExact(f[2] + f[3], "ddMMyyHHmmss", CultureInfo.InvariantCulture);
             client.Get<DateTimePicker>("ReplayStartDateTimePicker").Value = start;
             client.Get<RadioButton>("ReplaySpeedx0RadioButton").Checked = true;
-            client.DialogHandler = d => d.Text == "Replaying From Server Database" && Click(d, "Yes");
+            client.DialogHandler = d => d.Text == "Replaying From Server Database" && RunningClient.Click(d, "Yes");
             client.Get<Button>("ReplayButton").PerformClick();
             Assert.True(client.Pump(() => client.ServerSaw("READ," + start.ToString("yyyy-MM-dd HH:mm:ss"))));
             Assert.True(client.Pump(() => client.Get<Label>("ReplayTimeLabel").Text.Contains(":")));
@@ -88,10 +62,10 @@ public class SimulatorJobTests
             Assert.True(Clipboard.ContainsImage());
 
             client.Get<RadioButton>("ReplaySpeedx0RadioButton").Checked = true;
-            ShowTab(client, "BratevelTabPage");
+            client.ShowTab("BratevelTabPage");
             client.Get<Button>("ReplayButton").PerformClick();
             Assert.True(client.Pump(() => client.Get<bool>("ReplayingData")));
-            ShowTab(client, "BratevelTabPage");
+            client.ShowTab("BratevelTabPage");
             client.Get<Button>("ReplayButton").PerformClick();
             Assert.False(client.Get<bool>("ReplayingData"));
             Assert.Equal("Replay", client.Get<Button>("ReplayButton").Text);
@@ -101,9 +75,9 @@ public class SimulatorJobTests
     [Fact]
     public void Replay_from_a_future_start_is_refused()
     {
-        using (var client = Start())
+        using (var client = new RunningClient(null, RunningClient.ShowBratevelTabs))
         {
-            ShowTab(client, "BratevelTabPage");
+            client.ShowTab("BratevelTabPage");
             client.Get<DateTimePicker>("ReplayStartDateTimePicker").Value = DateTime.Now.AddHours(1);
             client.Get<Button>("ReplayButton").PerformClick();
             Assert.Single(client.Messages);
@@ -115,9 +89,9 @@ public class SimulatorJobTests
     static void LogJob(string page, string log, string textBox, string name, ushort category)
     {
         string freeze = "FreezeTextBoxUpdate" + name + "CheckBox", close = "CloseFloating" + name + "Button";
-        using (var client = Start())
+        using (var client = new RunningClient(null, RunningClient.ShowBratevelTabs))
         {
-            ShowTab(client, page);
+            client.ShowTab(page);
             var logFile = client.Get<GenericLogFile>(log);
             var box = client.Get<TextBox>(textBox);
             client.Get<CheckBox>(freeze).Checked = true;
@@ -137,7 +111,7 @@ public class SimulatorJobTests
                 if (range != null)
                 {
                     range.FromComboBox.SelectedIndex = range.FromComboBox.Items.Count - 1;
-                    return Click(f, "OK");
+                    return RunningClient.Click(f, "OK");
                 }
                 return RunningClient.AnswerFileDialog(f, path);
             };
@@ -169,7 +143,7 @@ public class SimulatorJobTests
     [Fact]
     public void J48_simulator_opens_once_and_again_after_closing()
     {
-        using (var client = Start())
+        using (var client = new RunningClient(null, RunningClient.ShowBratevelTabs))
         {
             Form simulator = OpenSimulator(client);
             Assert.True(simulator.Visible);
@@ -183,7 +157,7 @@ public class SimulatorJobTests
     [Fact]
     public void J55_flash_message_of_two_flashes_reaches_the_main_window_counts_and_steps_its_direction()
     {
-        using (var client = Connected())
+        using (var client = RunningClient.Licensed("", RunningClient.ShowBratevelTabs))
         {
             Form simulator = OpenSimulator(client);
             C<RadioButton>(simulator, "Flash0Dir7RadioButton").Checked = true;
@@ -206,7 +180,7 @@ public class SimulatorJobTests
     [Fact]
     public void Simulated_flash_without_direction_or_centre_lies_inside_its_ring_and_sums_the_weather_flags()
     {
-        using (var client = Connected())
+        using (var client = RunningClient.Licensed("", RunningClient.ShowBratevelTabs))
         {
             Form simulator = OpenSimulator(client);
             C<RadioButton>(simulator, "Flash0DirNoneRadioButton").Checked = true;
@@ -225,7 +199,7 @@ public class SimulatorJobTests
     [Fact]
     public void J56_selftest_message_reaches_the_client()
     {
-        using (var client = Connected())
+        using (var client = RunningClient.Licensed("", RunningClient.ShowBratevelTabs))
         {
             Form simulator = OpenSimulator(client);
             C<TextBox>(simulator, "Volt2p5RailmvTextBox").Text = "2400";
@@ -241,7 +215,7 @@ public class SimulatorJobTests
     [Fact]
     public void Selftest_values_that_do_not_parse_are_named_and_nothing_is_sent()
     {
-        using (var client = Connected())
+        using (var client = RunningClient.Licensed("", RunningClient.ShowBratevelTabs))
         {
             Form simulator = OpenSimulator(client);
             C<TextBox>(simulator, "VoltMinus5RailmvTextBox").Text = "-5V";
@@ -261,7 +235,7 @@ public class SimulatorJobTests
     [Fact]
     public void J57_clicking_the_map_sends_a_flash_at_the_clicked_bearing_or_none_on_right_click()
     {
-        using (var client = Connected())
+        using (var client = RunningClient.Licensed("", RunningClient.ShowBratevelTabs))
         {
             Form simulator = OpenSimulator(client);
             C<CheckBox>(simulator, "FlashOnMapClickCheckBox").Checked = true;
@@ -281,7 +255,7 @@ public class SimulatorJobTests
     [Fact]
     public void J58_persistence_units_and_sound_repeat_change_the_client_and_show_again_on_reopening()
     {
-        using (var client = Start())
+        using (var client = new RunningClient(null, RunningClient.ShowBratevelTabs))
         {
             Form simulator = OpenSimulator(client);
             Assert.True(C<RadioButton>(simulator, "PersistenceUnitsMinutesRadioButton").Checked);

@@ -18,13 +18,13 @@ public class TerminalJobTests
     {
         var client = new RunningClient("", c =>
         {
+            RunningClient.ShowBratevelTabs(c);
             var iniFile = new IniFile(c.IniPath);
-            iniFile.WriteBool("Debug", "ShowBratevelTabPage", true);
             iniFile.WriteInt("LWServer", "ServerConnectedPollTimems", 10);
             ini?.Invoke(iniFile);
         });
         client.WaitConnected();
-        client.Get<TabControl>("MainTabControl").SelectedTab = client.Get<TabPage>("TerminalTabPage");
+        client.ShowTab("TerminalTabPage");
         return client;
     }
 
@@ -140,7 +140,7 @@ public class TerminalJobTests
             client.Licence(true);
             client.SelectAdministratorTab("admin");
             Assert.True(client.Pump(() => client.Get<bool>("adminEnabled")));
-            client.Get<TabControl>("MainTabControl").SelectedTab = client.Get<TabPage>("BratevelTabPage");
+            client.ShowTab("BratevelTabPage");
             client.Get<Button>("ResetEEPromToFactoryDefaults").PerformClick();
             Assert.True(client.Pump(() => client.SawMessage("EEprom has been reset to defaults")), string.Join("; ", client.Messages));
             client.Get<Button>("ResetFactoryTimeButton").PerformClick();
