@@ -38,10 +38,7 @@ public sealed class RunningClient : IDisposable
         ThreadPool.SetMinThreads(200, 200);
         // Run as `mono LW_Client300.exe`, the program is the entry assembly (the About box reads its
         // file version from it): Program.Main starts it once, and its window closes when idle.
-        string suffix = "test" + Guid.NewGuid().ToString("N").Substring(0, 8);
-        string folder = Folder(suffix);
-        Directory.CreateDirectory(folder);
-        File.Copy(Path.Combine(Bin, "languages.db"), Path.Combine(folder, "languages.db"));
+        string suffix, folder = NewDataFolder(out suffix);
         EventHandler close = null;
         close = (s, e) => { Application.Idle -= close; Application.OpenForms[0].Close(); };
         Application.Idle += close;
@@ -52,10 +49,8 @@ public sealed class RunningClient : IDisposable
 
     public RunningClient(string serverArgs = null, Action<RunningClient> beforeStart = null)
     {
-        string suffix = "test" + Guid.NewGuid().ToString("N").Substring(0, 8);
-        DataFolder = Folder(suffix);
-        Directory.CreateDirectory(DataFolder);
-        File.Copy(Path.Combine(Bin, "languages.db"), Path.Combine(DataFolder, "languages.db"));
+        string suffix;
+        DataFolder = NewDataFolder(out suffix);
         // The stand-in and the program get free loopback ports of their own: the settings XML
         // the program reads at start holds them, and the INI points map downloads at the stand-in.
         BroadcastPort = FreePort();
@@ -79,12 +74,16 @@ public sealed class RunningClient : IDisposable
 
     public readonly int BroadcastPort, ConnectionPort, HttpPort;
 
-    /// <summary>The program's data folder for an instance suffix, named as the program names it.</summary>
-    static string Folder(string suffix)
+    /// <summary>A new instance suffix and its data folder, named as the program names it, with the shipped language database.</summary>
+    static string NewDataFolder(out string suffix)
     {
+        suffix = "test" + Guid.NewGuid().ToString("N").Substring(0, 8);
         Assembly program = typeof(LWClient300).Assembly;
-        return Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData),
+        string folder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData),
             program.GetCustomAttribute<AssemblyCompanyAttribute>().Company, program.GetCustomAttribute<AssemblyProductAttribute>().Product + "-" + suffix);
+        Directory.CreateDirectory(folder);
+        File.Copy(Path.Combine(Bin, "languages.db"), Path.Combine(folder, "languages.db"));
+        return folder;
     }
 
     /// <summary>The program's INI file, named after the running executable.</summary>
@@ -129,6 +128,29 @@ public sealed class RunningClient : IDisposable
 
     public void Licence(bool activated) { Set("LicenceActivated", activated); }
 
+    /// <summary>Started against the stand-in, connected and licensed.</summary>
+    public static RunningClient Licensed(string serverArgs = "", Action<RunningClient> beforeStart = null)
+    {
+        var client = new RunningClient(serverArgs, beforeStart);
+        try
+        {
+            client.WaitConnected();
+        }
+        catch
+        {
+            client.Dispose();
+            throw;
+        }
+        client.Licence(true);
+        return client;
+    }
+
+    /// <summary>For beforeStart: the INI setting that shows the hidden Bratevel and Terminal tabs (J37).</summary>
+    public static void ShowBratevelTabs(RunningClient client) { new IniFile(client.IniPath).WriteBool("Debug", "ShowBratevelTabPage", true); }
+
+    /// <summary>Brings the named page of the main tab control to the front.</summary>
+    public void ShowTab(string page) { Get<TabControl>("MainTabControl").SelectedTab = Get<TabPage>(page); }
+
     /// <summary>Selects the Administrator tab as a user does and answers its login dialog with the password.</summary>
     public void SelectAdministratorTab(string password)
     {
@@ -137,10 +159,9 @@ public sealed class RunningClient : IDisposable
             if (!(f is UserLogin))
                 return false;
             ((TextBox)Member(f, "PasswordTextBox")).Text = password;
-            Click(f, "OK");
-            return true;
+            return Click(f, "OK");
         };
-        Get<TabControl>("MainTabControl").SelectedTab = Get<TabPage>("AdministratorTabPage");
+        ShowTab("AdministratorTabPage");
     }
 
     public bool Pump(Func<bool> until, int timeoutMs = 10000)
@@ -190,17 +211,20 @@ public sealed class RunningClient : IDisposable
         return true;
     }
 
-    /// <summary>Clicks the button with the given text, or the first button when text is null.</summary>
-    public static void Click(Control parent, string text)
+    /// <summary>Clicks the button with the given text, or the first button when text is null; true, for a DialogHandler.</summary>
+    public static bool Click(Control parent, string text)
     {
         foreach (Button b in Buttons(parent))
             if (text == null || b.Text == text)
             {
                 b.PerformClick();
-                return;
+                return true;
             }
         throw new InvalidOperationException("no button " + text);
     }
+
+    /// <summary>Clicks the main window's button of the given field name.</summary>
+    public void Click(string button) { Get<Button>(button).PerformClick(); }
 
     static IEnumerable<Button> Buttons(Control parent)
     {
