@@ -36,7 +36,6 @@ namespace BRATEVEL.BTD.AnyClient
         private int _lineNo;
         private bool _waitingForResponse;
         private bool _finished;
-        private bool _started;
         private string _notStartedReason = "The script was not started.";
         /// <summary>
         /// UTC, so local clock changes do not affect the timeout.
@@ -94,7 +93,6 @@ namespace BRATEVEL.BTD.AnyClient
                 return false;
             }
             errorMessage = "";
-            _started = true;
             _commands = commands;
             _waitForEachResponse = waitForEachResponse;
             _responseTimeoutms = responseTimeoutms;
@@ -132,7 +130,7 @@ namespace BRATEVEL.BTD.AnyClient
         //callers only learn of the end through the completion callback.
         public void CheckTimeOuts()
         {
-            if (!_started && !_finished)
+            if (_commands == null && !_finished)
             {
                 Complete(ErrorCodes.Error, _notStartedReason);
             }
