@@ -36,6 +36,9 @@ public sealed class RunningClient : IDisposable
         // The program's server handler is a pool task that runs until the process ends; each test
         // leaves one behind, so the pool gets its threads up front instead of one by one.
         ThreadPool.SetMinThreads(200, 200);
+        // Mono's file dialog falls back to the desktop when the folder it last showed (a finished
+        // test's) is gone, and a missing desktop stops it with a message no dialog timer can answer.
+        Directory.CreateDirectory(Environment.GetFolderPath(Environment.SpecialFolder.DesktopDirectory));
         // Run as `mono LW_Client300.exe`, the program is the entry assembly (the About box reads its
         // file version from it): Program.Main starts it once, and its window closes when idle.
         string suffix, folder = NewDataFolder(out suffix);
