@@ -148,6 +148,7 @@ namespace BRATEVEL.BTD.AnyClient
 
                         // Could not Download the image off the Internet
                         LoadBlankMap();
+                        ClearMapInfo();
                         // The blank map is shown and false is returned. LoadMap returns true on
                         // every other path, including cache loads that end up showing the blank
                         // map.
@@ -174,6 +175,7 @@ namespace BRATEVEL.BTD.AnyClient
 
                         // Could not Download the image off the Internet, use the old Cache 
                         LoadMapFromCache(mapFileCached);
+                        ClearMapInfo();
                         // Returns false even though the stale cached map is still shown.
                         return false;
 
