@@ -114,7 +114,7 @@ namespace BRATEVEL.BTD.Common
 			else
 				currentLogFileTime = LogFileTime;
 			if (AutoNewFilePeriodSeconds > 0)
-				filePeriodStart = PeriodStart(currentLogFileTime);
+				filePeriodStart = PeriodStart(LogFileTime);
 			// Use the passed LogFileTime to generate a logfile name
 			if (FileOptions.HasFlag(OptionFlags.Enabled))
 			{
@@ -838,7 +838,7 @@ namespace BRATEVEL.BTD.Common
 			FreezeTextBoxUpdate = 128,
 			DateTimeOnOwnLine = 256,
 			DontFlushEachLine = 512,
-			OutputCategory = 768,
+			OutputCategory = 32768,
 			ClearEnabled = 1024,
 			MessageBoxCancel = 2048,
 			TextBoxNormalInvoke = 4096,
