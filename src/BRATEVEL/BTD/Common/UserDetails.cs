@@ -112,6 +112,7 @@ namespace BRATEVEL.BTD.Common
             else
             {
                 UserNameTextBox.Visible = false;
+                UserNameLabel.Visible = false;
             }
 
             if (_showCurrentPassword)
