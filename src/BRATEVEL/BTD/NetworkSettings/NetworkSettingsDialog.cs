@@ -497,8 +497,8 @@ namespace BRATEVEL.BTD.NetworkSettings
         {
             switch (e.KeyCode)
             {
-                // PreviousHostsRemove changes the count, so the list view is rebuilt on the next
-                // UpdateStatus.
+                // PreviousHostsRemove changes the count, so the list view is rebuilt straight
+                // after the removal.
                 case Keys.Delete:
                     if (SpecifyServerAddressCheckBox.Enabled && PreviousConnectionsListView.SelectedItems.Count == 1)
                     {
@@ -510,6 +510,7 @@ namespace BRATEVEL.BTD.NetworkSettings
 
                         ListViewItem item = PreviousConnectionsListView.SelectedItems[0];
                         _lWServer.PreviousHostsRemove(item.Index);
+                        LoadPreviousHosts();
                     }
                     break;
                 
