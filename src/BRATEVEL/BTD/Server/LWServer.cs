@@ -206,6 +206,7 @@ namespace BRATEVEL.BTD.Server {
         void SetServerAddress() {
             if (_networkSettings._specifiedServerAddress == "") {
                 ServerConnectionState = ServerConnectionStates.Disconnected;
+                Thread.Sleep(uDPPollTimems);
                 return;
             }
 
