@@ -585,8 +585,10 @@ namespace BRATEVEL.Common
     /// </summary>
     public Color ReadColour(string Section, string Key, Color Default, bool Init, string[] ColNames, int[] ColValues)
     {
-      // Color.ToArgb and Color.FromArgb use 0xAARRGGBB order, with alpha in the top byte.
-      return Color.FromArgb(this.ReadColour(Section, Key, Default.ToArgb(), Init, ColNames, ColValues));
+      // Color.ToArgb and Color.FromArgb use 0xAARRGGBB order, with alpha in the top byte. A value
+      // with no alpha, such as a colour from the name table, is in the stored 0x00BBGGRR order.
+      int colour = this.ReadColour(Section, Key, Default.ToArgb(), Init, ColNames, ColValues);
+      return (colour & 0xFF000000) == 0 ? ColorTranslator.FromWin32(colour) : Color.FromArgb(colour);
     }
 
 
