@@ -251,6 +251,14 @@ namespace BRATEVEL.Common
             }
         }
 
+        private static string NextLineKey(OrderedDictionary keyLines, ref int errFix)
+        {
+            do
+                errFix = errFix + 1;
+            while (keyLines.Contains(errFix.ToString()));
+            return errFix.ToString();
+        }
+
         private void LoadIniFile()
         {
             int lineCount = 0;
@@ -304,12 +312,12 @@ namespace BRATEVEL.Common
                             if (!thisSection.Check())
                             {
                                 // bad section header, just add as comment
-                                keyLines.Add((errFix = errFix + 1).ToString(), new IniKeyLine(KeyLineTypes.BadSectionLine, line));
+                                keyLines.Add(NextLineKey(keyLines, ref errFix), new IniKeyLine(KeyLineTypes.BadSectionLine, line));
                             }
                             else if (_sections.Contains(thisSection.SectionName()))
                             {
                                 // duplicate ?
-                                keyLines.Add((errFix = errFix + 1).ToString(), new IniKeyLine(KeyLineTypes.DuplicateSectionLine, line));
+                                keyLines.Add(NextLineKey(keyLines, ref errFix), new IniKeyLine(KeyLineTypes.DuplicateSectionLine, line));
                             }
                             else
                             {
@@ -326,13 +334,13 @@ namespace BRATEVEL.Common
                         else if (TrimmedLine.Length == 0)
                         {
                             // Empty : blank lines
-                            keyLines.Add((errFix = errFix + 1).ToString(), new IniKeyLine(KeyLineTypes.Blank, line));
+                            keyLines.Add(NextLineKey(keyLines, ref errFix), new IniKeyLine(KeyLineTypes.Blank, line));
 
                         }
                         else if (TrimmedLine.Length == 0 | TrimmedLine.StartsWith(";"))
                         {
                             // Empty : comment lines
-                            keyLines.Add((errFix = errFix + 1).ToString(), new IniKeyLine(KeyLineTypes.Comment, line));
+                            keyLines.Add(NextLineKey(keyLines, ref errFix), new IniKeyLine(KeyLineTypes.Comment, line));
                         }
                         else
                         {
@@ -341,12 +349,12 @@ namespace BRATEVEL.Common
                             if (!newKeyLine.Check())
                             {
                                 // bad key line, just add as comment
-                                keyLines.Add((errFix = errFix + 1).ToString(), new IniKeyLine(KeyLineTypes.BadKeyLine, line));
+                                keyLines.Add(NextLineKey(keyLines, ref errFix), new IniKeyLine(KeyLineTypes.BadKeyLine, line));
                             }
                             else if (keyLines.Contains(newKeyLine.KeyName()))
                             {
                                 // duplicate ?
-                                keyLines.Add((errFix = errFix + 1).ToString(), new IniKeyLine(KeyLineTypes.DuplicateSectionLine, line));
+                                keyLines.Add(NextLineKey(keyLines, ref errFix), new IniKeyLine(KeyLineTypes.DuplicateSectionLine, line));
                             }
                             else
                             {
@@ -446,7 +454,7 @@ namespace BRATEVEL.Common
                 for (int i = 0; i < _sections.Count; i++)
                 {
                     IniSection thisSection = (IniSection)_sections[i];
-                    Names[i] = thisSection.SectionName();
+                    Names[i] = thisSection.SectionLine == "" ? "" : thisSection.SectionName();
                 }
 
                 return Names;
@@ -660,7 +668,7 @@ namespace BRATEVEL.Common
                 else
                     return Default;
             }
-            else if (int.TryParse(sVal, NumberStyles.None, CultureInfo.InvariantCulture, out iResult))
+            else if (int.TryParse(sVal, NumberStyles.AllowLeadingSign, CultureInfo.InvariantCulture, out iResult))
                 return iResult;
             else
                 return Default;
@@ -709,7 +717,7 @@ namespace BRATEVEL.Common
                 else
                     return Default;
             }
-            else if (long.TryParse(sVal, NumberStyles.None, CultureInfo.InvariantCulture, out iResult))
+            else if (long.TryParse(sVal, NumberStyles.AllowLeadingSign, CultureInfo.InvariantCulture, out iResult))
                 return iResult;
             else
                 return Default;
