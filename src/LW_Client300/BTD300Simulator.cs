@@ -368,7 +368,7 @@ namespace LW_Client300
                                     // This gives a 45-degree spread around the sector heading.
                                     // Next(45) returns 0 to 44 and epsilonDir is 22, so dir 2 (90)
                                     // gives 68 to 112.
-                                    fis.flashDirection = dir * 45 - epsilonDir + _rand.Next(45);
+                                    fis.flashDirection = (dir * 45 - epsilonDir + _rand.Next(45) + 360) % 360;
                                 }
                                 // Random.Next throws for a negative width and returns 0 for a zero
                                 // width, so equal bounds put the flash on the inner bound.
