@@ -4,7 +4,9 @@ using System.IO;
 using System.Linq;
 using System.Text.RegularExpressions;
 using System.Windows.Forms;
+using BRATEVEL.BTD.AnyClient;
 using BRATEVEL.BTD.Common;
+using BRATEVEL.Common;
 using Xunit;
 
 /// <summary>
@@ -67,6 +69,33 @@ public class MainTabJobTests
             var dot = (Color)RunningClient.Member(client.Get<object>("_flashProc"), "_locationDotColour");
             Assert.Equal(dot.ToArgb(), image.GetPixel(c - r, c).ToArgb());
             Assert.NotEqual(image.GetPixel(c - r + 12, c), image.GetPixel(c + r - 12, c));
+        }
+    }
+
+    [Fact]
+    public void J01_a_map_that_could_not_be_downloaded_is_fetched_once_the_map_server_answers()
+    {
+        using (var client = RunningClient.Licensed("", c => new IniFile(c.IniPath).WriteString("Mapping", "GoogleServerURL", "http://127.0.0.1:1")))
+        {
+            var map = client.Get<PictureBox>("FlashMapPictureBox");
+            Assert.True(client.Pump(() => (string)map.Tag == "Blank"));
+            client.Get<Mapping>("_mapping").GoogleServerURL = "http://127.0.0.1:" + client.HttpPort;
+            Assert.True(client.Pump(() => (string)map.Tag == "Map"));
+        }
+    }
+
+    [Fact]
+    public void J01_range_colours_named_in_the_ini_keep_their_colour_and_those_given_with_alpha_their_alpha()
+    {
+        using (var client = new RunningClient(null, c =>
+        {
+            new IniFile(c.IniPath).WriteString("RangesColours", "OverheadColour", "Red");
+            new IniFile(c.IniPath).WriteString("RangesColours", "VicinityColour", "0x7300FF00");
+        }))
+        {
+            object flashProc = client.Get<object>("_flashProc");
+            Assert.Equal(Color.Red.ToArgb(), ((Color)RunningClient.Member(flashProc, "_overheadColour")).ToArgb());
+            Assert.Equal(Color.FromArgb(115, 0, 255, 0), (Color)RunningClient.Member(flashProc, "_vicinityColour"));
         }
     }
 

@@ -97,7 +97,7 @@ public class MenuJobTests
         {
             client.WaitConnected();
             LWServer server = client.Get<LWServer>("_lWServer");
-            string[] seen = new string[4];
+            string[] seen = new string[5];
             OnDialog<NetworkSettingsDialog>(client, d =>
             {
                 client.DialogHandler = f => RunningClient.Click(f, "Yes");
@@ -118,10 +118,11 @@ public class MenuJobTests
                 client.Pump(() => Find<CheckBox>(d, "SpecifyServerAddressCheckBox").Enabled);
                 Run(d, "PreviousConnectionsListView_KeyDown", list, new KeyEventArgs(Keys.Delete));
                 seen[3] = server.PreviousHosts.Count.ToString();
+                seen[4] = list.Items.Count.ToString();
                 RunningClient.Click(d, "Cancel");
             });
             client.Get<ToolStripMenuItem>("FileNetworkToolStripMenuItem").PerformClick();
-            Assert.Equal(new[] { "25367", "Connected to Stand-in", "1", "0" }, seen);
+            Assert.Equal(new[] { "25367", "Connected to Stand-in", "1", "0", "0" }, seen);
             Assert.Equal(client.BroadcastPort, server.BroadcastPort);
             Assert.True(server.AllowConnect);
         }

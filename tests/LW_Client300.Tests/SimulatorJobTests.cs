@@ -196,6 +196,23 @@ public class SimulatorJobTests
         }
     }
 
+    /// <summary>Draws the lowest value of every range, as an unlucky run of the simulator's random spread does.</summary>
+    class LowestDraw : Random { public override int Next(int maxValue) { return 0; } }
+
+    [Fact]
+    public void Simulated_flash_off_centre_to_the_north_may_lie_west_of_north_and_is_sent_as_a_bearing_from_0_to_359()
+    {
+        using (var client = RunningClient.Licensed("", RunningClient.ShowBratevelTabs))
+        {
+            Form simulator = OpenSimulator(client);
+            typeof(BTD300Simulator).GetField("_rand", BindingFlags.Instance | BindingFlags.NonPublic).SetValue(simulator, new LowestDraw());
+            C<RadioButton>(simulator, "Flash0Dir0RadioButton").Checked = true;
+            C<CheckBox>(simulator, "Flash0DistCentreRadioButton").Checked = false;
+            C<Button>(simulator, "SendFlashMessageButton").PerformClick();
+            Assert.Equal("338", SimulatedLine(client, "DATA:")[12]);
+        }
+    }
+
     [Fact]
     public void J56_selftest_message_reaches_the_client()
     {
