@@ -232,14 +232,14 @@ namespace BRATEVEL.BTD.AnyClient
             int idx = 1;
             ref BTDInfoStruct btdConfiguration = ref _getBtdConfiguration();
 
-            string memTest = splitStrings[idx++];
-            string m2Test = splitStrings[idx++];
-            string efTest = splitStrings[idx++];
-            // Only the operating mode is stored here. The three test results are passed on as raw
-            // strings.
+            string clientCommandName = splitStrings[idx++];
+            string commandResult = splitStrings[idx++];
+            string extraInfo = splitStrings[idx++];
+            // Only the operating mode is stored here. The command name, its result and the extra
+            // information are passed on as raw strings.
             btdConfiguration.operatingMode = int.Parse(splitStrings[idx++], CultureInfo.InvariantCulture);
 
-            return _messageActions.ActionBTDCommandACK(memTest, m2Test, efTest);
+            return _messageActions.ActionBTDCommandACK(clientCommandName, commandResult, extraInfo);
         }
 
         private bool CmdOFFSET(string[] splitStrings)
@@ -290,18 +290,18 @@ namespace BRATEVEL.BTD.AnyClient
         private bool CmdEEPROM(string[] splitStrings)
         {
             int idx = 1;
-            int address = int.Parse(splitStrings[idx], CultureInfo.InvariantCulture);
-            int value = int.Parse(splitStrings[idx + 1], CultureInfo.InvariantCulture);
-            string check = (splitStrings[idx + 2]);
-            return _messageActions.ActionEEPROM(address, value, check);
+            int varNo = int.Parse(splitStrings[idx], CultureInfo.InvariantCulture);
+            int varType = int.Parse(splitStrings[idx + 1], CultureInfo.InvariantCulture);
+            string varValue = (splitStrings[idx + 2]);
+            return _messageActions.ActionEEPROM(varNo, varType, varValue);
         }
         private bool CmdDFEEPROM(string[] splitStrings)
         {
             int idx = 1;
-            int address = int.Parse(splitStrings[idx], CultureInfo.InvariantCulture);
-            int value = int.Parse(splitStrings[idx + 1], CultureInfo.InvariantCulture);
-            string check = (splitStrings[idx + 2]);
-            return _messageActions.ActionDFEEPROM(address, value, check);
+            int varNo = int.Parse(splitStrings[idx], CultureInfo.InvariantCulture);
+            int varType = int.Parse(splitStrings[idx + 1], CultureInfo.InvariantCulture);
+            string varValue = (splitStrings[idx + 2]);
+            return _messageActions.ActionDFEEPROM(varNo, varType, varValue);
         }
 
         /// <summary>
@@ -334,7 +334,7 @@ namespace BRATEVEL.BTD.AnyClient
             ref BTDInfoStruct btdConfiguration = ref _getBtdConfiguration();
 
             // bool.Parse accepts only "True" or "False" (any case) and throws on "1" or "0".
-            bool ohLocked = bool.Parse(splitStrings[idx++]);
+            bool btdConnected = bool.Parse(splitStrings[idx++]);
             btdConfiguration.ohRange = int.Parse(splitStrings[idx++], CultureInfo.InvariantCulture);
             btdConfiguration.vRange = int.Parse(splitStrings[idx++], CultureInfo.InvariantCulture);
             btdConfiguration.ndRange = int.Parse(splitStrings[idx++], CultureInfo.InvariantCulture);
@@ -458,7 +458,7 @@ namespace BRATEVEL.BTD.AnyClient
                 btdConfiguration.dfSens = 0;
             if (btdConfiguration.dfSens > 10)
                 btdConfiguration.dfSens = 10;
-            return _messageActions.ActionBTDCONFIG(ohLocked);
+            return _messageActions.ActionBTDCONFIG(btdConnected);
         }
 
         private bool CmdSELFTEST300(string[] splitStrings)
@@ -535,9 +535,9 @@ namespace BRATEVEL.BTD.AnyClient
             btdConfiguration.configFlags = int.Parse(splitStrings[idx++], CultureInfo.InvariantCulture);
             btdConfiguration.operatingMode = int.Parse(splitStrings[idx++], CultureInfo.InvariantCulture);
 
-            int vicinPeakCount = int.Parse(splitStrings[idx++], CultureInfo.InvariantCulture);
-            int vicinFlashCount = int.Parse(splitStrings[idx++], CultureInfo.InvariantCulture);
-            int vicinCloudCount = int.Parse(splitStrings[idx++], CultureInfo.InvariantCulture);
+            int cautionState = int.Parse(splitStrings[idx++], CultureInfo.InvariantCulture);
+            int warningState = int.Parse(splitStrings[idx++], CultureInfo.InvariantCulture);
+            int alertState = int.Parse(splitStrings[idx++], CultureInfo.InvariantCulture);
 
             //angSpStatusHeader
             idx++;
@@ -547,7 +547,7 @@ namespace BRATEVEL.BTD.AnyClient
             idx++;
 
             //Generates NFDATA event
-            return _messageActions.ActionNFDATA(timestamp, vicinPeakCount, vicinFlashCount, vicinCloudCount);
+            return _messageActions.ActionNFDATA(timestamp, cautionState, warningState, alertState);
         }
 
         private bool CmdFDATA300(string[] splitStrings)
@@ -567,7 +567,7 @@ namespace BRATEVEL.BTD.AnyClient
             int distFlashCount = int.Parse(splitStrings[idx++], CultureInfo.InvariantCulture);
             idx++; //DistCloudCount no longer reported
 
-            int fdsReported = int.Parse(splitStrings[idx++], CultureInfo.InvariantCulture);
+            int warningFlags = int.Parse(splitStrings[idx++], CultureInfo.InvariantCulture);
             
             //angSpStatusHeader
             idx++;
@@ -603,10 +603,10 @@ namespace BRATEVEL.BTD.AnyClient
 
             // This skips the field between the flash slots and the three trailing values.
             idx++;
-            int mdf1 = int.Parse(splitStrings[idx++], CultureInfo.InvariantCulture);
-            int mdf2 = int.Parse(splitStrings[idx++], CultureInfo.InvariantCulture);
-            int mdf3 = int.Parse(splitStrings[idx++], CultureInfo.InvariantCulture);
-            return _messageActions.ActionFDATA(timestamp, fdsReported, flashInfo, mdf1, mdf2, mdf3);
+            int cautionState = int.Parse(splitStrings[idx++], CultureInfo.InvariantCulture);
+            int warningState = int.Parse(splitStrings[idx++], CultureInfo.InvariantCulture);
+            int alertState = int.Parse(splitStrings[idx++], CultureInfo.InvariantCulture);
+            return _messageActions.ActionFDATA(timestamp, warningFlags, flashInfo, cautionState, warningState, alertState);
         }
 
         private bool CmdWARNING300(string[] splitStrings)
@@ -619,12 +619,12 @@ namespace BRATEVEL.BTD.AnyClient
                 splitStrings[idx++] + " " + splitStrings[idx++],
                 "yyyy-MM-dd HH:mm:ss", CultureInfo.InvariantCulture);
 
-            int muteEvent = int.Parse(splitStrings[idx++], CultureInfo.InvariantCulture);
-            int warningLevel = int.Parse(splitStrings[idx++], CultureInfo.InvariantCulture);
-            int flashCount = int.Parse(splitStrings[idx++], CultureInfo.InvariantCulture);
+            int cautionState = int.Parse(splitStrings[idx++], CultureInfo.InvariantCulture);
+            int warningState = int.Parse(splitStrings[idx++], CultureInfo.InvariantCulture);
+            int alertState = int.Parse(splitStrings[idx++], CultureInfo.InvariantCulture);
             //angSpStatusHeader
             idx++;
-            return _messageActions.ActionWARNING(muteEvent, warningLevel, flashCount);
+            return _messageActions.ActionWARNING(cautionState, warningState, alertState);
         }
 
         private bool CmdSITE300(string[] splitStrings)
@@ -634,9 +634,9 @@ namespace BRATEVEL.BTD.AnyClient
             // The two fields after the name are skipped.
             idx += 2;
 
-            int siteCorrection = int.Parse(splitStrings[idx++], CultureInfo.InvariantCulture);
-            int siteCategory = int.Parse(splitStrings[idx++], CultureInfo.InvariantCulture);
-            int siteType = int.Parse(splitStrings[idx++], CultureInfo.InvariantCulture);
+            int sitePrimaryOffset = int.Parse(splitStrings[idx++], CultureInfo.InvariantCulture);
+            int siteSecondaryOffset = int.Parse(splitStrings[idx++], CultureInfo.InvariantCulture);
+            int siteTertiaryOffset = int.Parse(splitStrings[idx++], CultureInfo.InvariantCulture);
             //angSpStatusHeader
             idx++;
 
@@ -656,7 +656,7 @@ namespace BRATEVEL.BTD.AnyClient
             idx++; //  uint32_t TerrainCorrection : 2;
             idx++; //  uint32_t SettlementCorrection : 2; 
 
-            return _messageActions.ActionSite(siteCorrection, siteCategory, siteType);
+            return _messageActions.ActionSite(sitePrimaryOffset, siteSecondaryOffset, siteTertiaryOffset);
         }
 
         private bool CmdTERMINALLOG300(string[] splitStrings)
