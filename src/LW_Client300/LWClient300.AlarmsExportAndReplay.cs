@@ -168,26 +168,25 @@ namespace LW_Client300
 
         private void UpdateStatusAdminTab()
         {
-            // seqIdle is true when BTDSeqIsIdle() reports false, so every group that checks
-            // !seqIdle is disabled while a sequence is running.
-            bool seqIdle = !BTDSeqIsIdle();
+            // Every group that checks !seqBusy is disabled while a sequence is running.
+            bool seqBusy = !BTDSeqIsIdle();
 
             bool btdConnectedOperating = (BTDConnected && (btdConfiguration.operatingMode == 0));
 
-            // In the FTU test mode, test mode only counts while seqIdle is true. The site
+            // In the FTU test mode, test mode only counts while seqBusy is true. The site
             // characterisation mode or a loaded script always counts.
-            bool testMode =  ((_fTUTestMode && seqIdle) || _siteCharTestMode || (_bTDScript != null));
+            bool testMode =  ((_fTUTestMode && seqBusy) || _siteCharTestMode || (_bTDScript != null));
             
             // Operating mode can still be changed when the BTD is not in operating mode 0. The
             // groups below also need a connected BTD in mode 0.
-            OperatingModeGroupBox.Enabled = !seqIdle && !testMode && LicenceActivated;
-            RangesSettingsGroupBox.Enabled = !seqIdle && btdConnectedOperating && !testMode && LicenceActivated;      // Range Settings on administrator page
-            BTDTimeGroupBox.Enabled = !seqIdle && btdConnectedOperating && !testMode && LicenceActivated;
-            RelaySettingsGroupBox.Enabled = !seqIdle && btdConnectedOperating && !testMode && LicenceActivated;
-            SensitivitiesGroupBox.Enabled = !seqIdle && btdConnectedOperating && !testMode && LicenceActivated;
-            SiteCorrectionFactorGroupBox.Enabled = !seqIdle && btdConnectedOperating && !testMode && LicenceActivated;
-            RelayTestGroupBox.Enabled = !seqIdle && btdConnectedOperating && !testMode && LicenceActivated;
-            ResetDefaultsGroupBox.Enabled = !seqIdle && btdConnectedOperating && !testMode && LicenceActivated;
+            OperatingModeGroupBox.Enabled = !seqBusy && !testMode && LicenceActivated;
+            RangesSettingsGroupBox.Enabled = !seqBusy && btdConnectedOperating && !testMode && LicenceActivated;      // Range Settings on administrator page
+            BTDTimeGroupBox.Enabled = !seqBusy && btdConnectedOperating && !testMode && LicenceActivated;
+            RelaySettingsGroupBox.Enabled = !seqBusy && btdConnectedOperating && !testMode && LicenceActivated;
+            SensitivitiesGroupBox.Enabled = !seqBusy && btdConnectedOperating && !testMode && LicenceActivated;
+            SiteCorrectionFactorGroupBox.Enabled = !seqBusy && btdConnectedOperating && !testMode && LicenceActivated;
+            RelayTestGroupBox.Enabled = !seqBusy && btdConnectedOperating && !testMode && LicenceActivated;
+            ResetDefaultsGroupBox.Enabled = !seqBusy && btdConnectedOperating && !testMode && LicenceActivated;
             
             // Bit 3 of the dfStatus byte indicates the DFAutoAlign flag is setf (if set, should not be able to use th offset)
             bool DFAutoAlignOff = (systemStatus.dfStatus & 0x08) == 0x00;
@@ -195,12 +194,12 @@ namespace LW_Client300
             // other conditions are. For example, a dfStatus of 0x0C has bit 3 set and disables the
             // group.
             if ( DFAutoAlignOff)
-                DirectionFinderOffsetGroupBox.Enabled = !seqIdle && btdConnectedOperating && !testMode && LicenceActivated;
+                DirectionFinderOffsetGroupBox.Enabled = !seqBusy && btdConnectedOperating && !testMode && LicenceActivated;
             else
                 DirectionFinderOffsetGroupBox.Enabled = false;
-            FlashWarningSettingsGroupBox.Enabled = !seqIdle && btdConnectedOperating && !testMode && LicenceActivated;
+            FlashWarningSettingsGroupBox.Enabled = !seqBusy && btdConnectedOperating && !testMode && LicenceActivated;
 
-            DiagnosticsGroupBox.Enabled = !seqIdle && LicenceActivated;
+            DiagnosticsGroupBox.Enabled = !seqBusy && LicenceActivated;
             // The map and login groups stay disabled while a send is in progress, from
             // SendLocation or SendPassword, so a second send cannot start before the first is
             // answered.

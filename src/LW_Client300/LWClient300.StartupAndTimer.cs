@@ -15,12 +15,12 @@ namespace LW_Client300
 	{
 		public bool ActionTerminal300(string terminalMessage, TerminalLog.LogCategories categoryFlags)
 		{
-			string text = this.TerminalMessagePrefix(categoryFlags);
-			bool se = false;
+			string prefix = this.TerminalMessagePrefix(categoryFlags);
+			bool messageIsAckOk = false;
 			// A response's own text is what a finished script puts on the clipboard.
-			string setvar = terminalMessage;
-			this.TerminalWriteToLog(text + terminalMessage, categoryFlags);
-			this.TerminalCheckSequence(text + terminalMessage, categoryFlags, se, setvar);
+			string clipboardText = terminalMessage;
+			this.TerminalWriteToLog(prefix + terminalMessage, categoryFlags);
+			this.TerminalCheckSequence(prefix + terminalMessage, categoryFlags, messageIsAckOk, clipboardText);
 			return true;
 		}
 
@@ -413,17 +413,17 @@ namespace LW_Client300
 			{
 				this.client300Configuration.Language = "Deutsch";
 			}
-			bool flag;
-			bool flag2;
+			bool langDataBaseError;
+			bool langMissingError;
 			string language = this.client300Configuration.Language;
 			// The language name is passed by ref and may come back changed, for example when the
 			// default is used, and the changed name is then saved to the configuration.
-			this.SetupAndLoadLanguageTables(ref language, out flag, out flag2);
-			if (flag)
+			this.SetupAndLoadLanguageTables(ref language, out langDataBaseError, out langMissingError);
+			if (langDataBaseError)
 			{
 				MessageBox.Show("Language Database Error" + Environment.NewLine + "Default language strings will be used", "Opening Language Database");
 			}
-			if (flag2)
+			if (langMissingError)
 			{
 				MessageBox.Show("Language from configuration file not found: " + this.client300Configuration.Language + Environment.NewLine + "Default language strings will be used", "Opening Language Database");
 			}
@@ -545,33 +545,33 @@ namespace LW_Client300
 			// map picture box is kept square, inset on each side by its left margin, and centred
 			// vertically. For example, a panel 500 wide with a left margin of 10 gives a 480 by
 			// 480 map.
-			int num = this.MainTabPage.ClientRectangle.Width / 2;
-			int num2 = this.FlashBoxPanel.Top;
-			if (num2 > num)
+			int halfTabWidth = this.MainTabPage.ClientRectangle.Width / 2;
+			int flashBoxWidth = this.FlashBoxPanel.Top;
+			if (flashBoxWidth > halfTabWidth)
 			{
-				num2 = num;
+				flashBoxWidth = halfTabWidth;
 			}
-			this.FlashBoxPanel.Width = num2;
-			num2 = this.FlashBoxPanel.Width;
+			this.FlashBoxPanel.Width = flashBoxWidth;
+			flashBoxWidth = this.FlashBoxPanel.Width;
 			int left = this.FlashMapPictureBox.Left;
-			this.FlashMapPanel.Width = num2;
+			this.FlashMapPanel.Width = flashBoxWidth;
 			this.StatusPanel.Left = this.FlashBoxPanel.Right;
 			this.StatusPanel.Width = this.MainTabPage.ClientRectangle.Width - this.StatusPanel.Left;
 			this.MainControlPanel.Left = this.FlashMapPanel.Right;
 			this.MainControlPanel.Width = this.MainTabPage.ClientRectangle.Width - this.FlashMapPanel.Right;
-			int num3 = this.FlashMapPanel.ClientRectangle.Width - 2 * left;
-			this.FlashMapPictureBox.Location = new Point(left, this.FlashMapPanel.ClientRectangle.Height / 2 - num3 / 2);
-			this.FlashMapPictureBox.Size = new Size(num3, num3);
+			int mapSize = this.FlashMapPanel.ClientRectangle.Width - 2 * left;
+			this.FlashMapPictureBox.Location = new Point(left, this.FlashMapPanel.ClientRectangle.Height / 2 - mapSize / 2);
+			this.FlashMapPictureBox.Size = new Size(mapSize, mapSize);
 			// The four count labels are evenly spaced: the near-distant and vicinity labels sit
 			// one third of the gap in from each end. For example, ends at 0 and 300 give labels at
 			// 100 and 200.
-			int num4 = (this.OverheadCountLabel.Left - this.FarDistantCountLabel.Left) / 3;
-			this.NearDistantCountLabel.Left = this.FarDistantCountLabel.Left + num4;
-			this.VicinityCountLabel.Left = this.OverheadCountLabel.Left - num4;
-			this.NoDirectionNearDistantLabel.Left = this.NoDirectionFarDistantLabel.Left + num4;
-			this.NoDirectionVicinityLabel.Left = this.NoDirectionOverheadLabel.Left - num4;
-			this.NearDistantRangeLabel.Left = this.FarDistantRangeLabel.Left + num4;
-			this.VicinityRangeLabel.Left = this.OverheadRangeLabel.Left - num4;
+			int labelStep = (this.OverheadCountLabel.Left - this.FarDistantCountLabel.Left) / 3;
+			this.NearDistantCountLabel.Left = this.FarDistantCountLabel.Left + labelStep;
+			this.VicinityCountLabel.Left = this.OverheadCountLabel.Left - labelStep;
+			this.NoDirectionNearDistantLabel.Left = this.NoDirectionFarDistantLabel.Left + labelStep;
+			this.NoDirectionVicinityLabel.Left = this.NoDirectionOverheadLabel.Left - labelStep;
+			this.NearDistantRangeLabel.Left = this.FarDistantRangeLabel.Left + labelStep;
+			this.VicinityRangeLabel.Left = this.OverheadRangeLabel.Left - labelStep;
 			this.PositionNotSamplingLabel();
 			this.PositionFTULabel();
 		}
