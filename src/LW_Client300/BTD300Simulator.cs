@@ -510,20 +510,20 @@ namespace LW_Client300
 
         public void SendMapClickFlashMessage(int X, int Y, PictureBox flashMapBox, int boxRangeDam, bool noDir)
         {
-            double XTemp;
-            double YTemp;
+            double eastDam;
+            double northDam;
 
             // Pixels are scaled so that half the box width maps to boxRangeDam. Width/2 is integer
             // division, so a width of 401 scales by 200 pixels. Screen Y grows downward, which is
-            // why YTemp subtracts the other way round.
-            XTemp = (X - (flashMapBox.Width / 2)) * ((double)boxRangeDam / (double)(flashMapBox.Width / 2));
-            YTemp = ((flashMapBox.Width / 2) - Y) * ((double)boxRangeDam / (double)(flashMapBox.Width / 2));
+            // why northDam subtracts the other way round.
+            eastDam = (X - (flashMapBox.Width / 2)) * ((double)boxRangeDam / (double)(flashMapBox.Width / 2));
+            northDam = ((flashMapBox.Width / 2) - Y) * ((double)boxRangeDam / (double)(flashMapBox.Width / 2));
 
             // Atan2 is given (x, y) rather than (y, x), which yields the bearing clockwise from
             // north instead of the angle from east. Example: width 400, range 100, click at (300,
             // 200) gives x 50, y 0, heading 90 degrees and distance 50.
-            double heading = Math.Atan2(XTemp, YTemp);  //Angle from North, clockwise
-            double distAngle = Math.Sqrt(XTemp * XTemp + YTemp * YTemp);   //distance from the centre
+            double heading = Math.Atan2(eastDam, northDam);  //Angle from North, clockwise
+            double distanceDam = Math.Sqrt(eastDam * eastDam + northDam * northDam);   //distance from the centre
 
             // Atan2 returns -pi to pi. Clicks west of north come back negative and are moved into
             // 0 to 2pi.
@@ -532,7 +532,7 @@ namespace LW_Client300
             // A heading just under 360, such as 359.6, rounds to 360, and the modulo folds it to
             // 0.
             dirDeg = dirDeg % 360; //Just in case
-            int distRaw = (int)Math.Round(distAngle, MidpointRounding.AwayFromZero);
+            int distRaw = (int)Math.Round(distanceDam, MidpointRounding.AwayFromZero);
 
             BTDInfoStruct btdInfo = _getBtdConfiguration();
             int[] distIndexes = new int[] { btdInfo.ohRange, btdInfo.vRange, btdInfo.ndRange, btdInfo.fdRange };

@@ -737,11 +737,11 @@ namespace LW_Client300
         {
             // The bitmap is filled from the screen area of the map control, so any window covering
             // the map is copied as well.
-            Graphics g1 = Graphics.FromImage(FlashMapPictureBox.Image);
+            Graphics mapGraphics = Graphics.FromImage(FlashMapPictureBox.Image);
 
-            Bitmap bmp = new Bitmap(FlashMapPictureBox.Width, FlashMapPictureBox.Height, g1);
-            Graphics g2 = Graphics.FromImage(bmp);
-            g2.CopyFromScreen(FlashMapPictureBox.PointToScreen(new System.Drawing.Point(0, 0)).X, FlashMapPictureBox.PointToScreen(new System.Drawing.Point(0, 0)).Y, 0, 0,
+            Bitmap bmp = new Bitmap(FlashMapPictureBox.Width, FlashMapPictureBox.Height, mapGraphics);
+            Graphics bitmapGraphics = Graphics.FromImage(bmp);
+            bitmapGraphics.CopyFromScreen(FlashMapPictureBox.PointToScreen(new System.Drawing.Point(0, 0)).X, FlashMapPictureBox.PointToScreen(new System.Drawing.Point(0, 0)).Y, 0, 0,
                               new System.Drawing.Size(FlashMapPictureBox.Width, FlashMapPictureBox.Height));
             Clipboard.Clear();
             Clipboard.SetImage(bmp);

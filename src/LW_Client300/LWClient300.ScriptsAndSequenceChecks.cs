@@ -202,14 +202,14 @@ namespace LW_Client300
 					int lineNumber = 0;
 					while (!reader.EndOfStream)
 					{
-						string spool = reader.ReadLine();
+						string commandLine = reader.ReadLine();
 						lineNumber++;
-						spool = spool.Trim();
-						if (spool.Length == 0)
+						commandLine = commandLine.Trim();
+						if (commandLine.Length == 0)
 						{
 							continue;
 						}
-						commandQueue.Enqueue(spool);
+						commandQueue.Enqueue(commandLine);
 					}
 				}
 			}

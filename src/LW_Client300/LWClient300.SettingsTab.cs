@@ -280,9 +280,9 @@ namespace LW_Client300
                 saveFilePath = saveFileDialog.FileName;
                 // Opened in append mode, so saving to an existing file adds the log text after
                 // what is already there.
-                StreamWriter stream1 = new StreamWriter(saveFilePath, true);
-                stream1.WriteLine(ActivityLogTextBox.Text);
-                stream1.Close();
+                StreamWriter writer = new StreamWriter(saveFilePath, true);
+                writer.WriteLine(ActivityLogTextBox.Text);
+                writer.Close();
             }
         }
 

@@ -498,7 +498,7 @@ namespace BRATEVEL.Common
         public string[] ReadKeys(string Section)
         {
             int nKeys = 0;
-            int Key = 0;
+            int keyIndex = 0;
             try
             {
                 string[] Names;
@@ -518,7 +518,7 @@ namespace BRATEVEL.Common
                 {
                     var keyLine = (IniKeyLine)thisSection.KeyLines[i];
                     if (keyLine.KeyLineType == KeyLineTypes.Key)
-                        Names[Key++] = keyLine.KeyName();
+                        Names[keyIndex++] = keyLine.KeyName();
                 }
                 return Names;
             }

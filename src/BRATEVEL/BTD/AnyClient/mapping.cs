@@ -652,12 +652,12 @@ QuoteRFC4180Always(mapURL)
             // Basic, but works 
             // Does not deal with line breaks within quotes
 
-            var tM = maybeQuoted.Trim();
-            if (tM.StartsWith("\""))
+            var trimmed = maybeQuoted.Trim();
+            if (trimmed.StartsWith("\""))
             {
                 if (maybeQuoted.TrimEnd().EndsWith("\""))
                 {
-                    return tM.Substring(1, tM.Length - 2);
+                    return trimmed.Substring(1, trimmed.Length - 2);
                 }
             }
 

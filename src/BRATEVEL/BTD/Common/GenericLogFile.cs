@@ -220,19 +220,19 @@ namespace BRATEVEL.BTD.Common
 					// Seventeen wildcard characters, one for each character of "yyyy-MM-dd
 					// HHmmss". The same length is used below to cut the timestamp out of the file
 					// name.
-					string p1 = "????-??-?? ??????";
-					string p2;
+					string timestampPattern = "????-??-?? ??????";
+					string zoneSuffix;
 					// The trailing Z is present only when file names use UTC. Files written under
 					// the other setting are not matched and are left alone.
 					if (FileOptions.HasFlag(OptionFlags.DateTimeFileLocalTime))
-						p2 = "";
+						zoneSuffix = "";
 					else
-						p2 = "Z";
-					foreach (string FilePath in Directory.GetFiles(folderPath, prefix + " " + p1 + p2 + ".log"))
+						zoneSuffix = "Z";
+					foreach (string FilePath in Directory.GetFiles(folderPath, prefix + " " + timestampPattern + zoneSuffix + ".log"))
 					{
 						// Any name that matches the wildcard but does not parse as a timestamp is
 						// skipped rather than deleted.
-						if (DateTime.TryParseExact(Path.GetFileNameWithoutExtension(FilePath).Substring(prefix.Length + 1, p1.Length), "yyyy-MM-dd HHmmss", CultureInfo.InvariantCulture, DateTimeStyles.None, out FileTime))
+						if (DateTime.TryParseExact(Path.GetFileNameWithoutExtension(FilePath).Substring(prefix.Length + 1, timestampPattern.Length), "yyyy-MM-dd HHmmss", CultureInfo.InvariantCulture, DateTimeStyles.None, out FileTime))
 							if (FileTime < OlderThan)
 								try
 								{
@@ -689,19 +689,19 @@ namespace BRATEVEL.BTD.Common
 				return;
 			}
 
-			string p1 = "????-??-?? ??????";
-			string p2;
+			string timestampPattern = "????-??-?? ??????";
+			string zoneSuffix;
 			if (FileOptions.HasFlag(OptionFlags.DateTimeFileLocalTime))
-				p2 = "";
+				zoneSuffix = "";
 			else
-				p2 = "Z";
-			foreach (string File in Directory.GetFiles(folderPath, prefix + " " + p1 + p2 + ".log"))
+				zoneSuffix = "Z";
+			foreach (string File in Directory.GetFiles(folderPath, prefix + " " + timestampPattern + zoneSuffix + ".log"))
 			{
 				Temp = Path.GetFileNameWithoutExtension(File);// Just gets file name without path or extension
 				// Takes the 17 characters after "Prefix " and leaves the timestamp. The sorted
 				// list is then in chronological order because the format is fixed width, largest
 				// unit first.
-				Temp = Temp.Substring(prefix.Length + 1, p1.Length); // Assumes the prefix and time, which must be exactly these formats, so strips them off
+				Temp = Temp.Substring(prefix.Length + 1, timestampPattern.Length); // Assumes the prefix and time, which must be exactly these formats, so strips them off
 				if (DateTime.TryParseExact(Temp, "yyyy-MM-dd HHmmss", CultureInfo.InvariantCulture, DateTimeStyles.None, out DateTemp))
 					Files.Add(Temp);
 			}
@@ -751,9 +751,9 @@ namespace BRATEVEL.BTD.Common
 						// the same fixed-width, sortable layout.
 						if ((String.Compare(Files[i], FromTime) >= 0) && (String.Compare(Files[i], ToTime) < 0))
 						{
-							// The file name is rebuilt with the same suffix p2 that the search
+							// The file name is rebuilt with the same zoneSuffix that the search
 							// pattern used.
-							AddFiletoLog(streamWriter, Path.Combine(folderPath, prefix + " " + Files[i] + p2 + ".log"));
+							AddFiletoLog(streamWriter, Path.Combine(folderPath, prefix + " " + Files[i] + zoneSuffix + ".log"));
 						}
 					}
 

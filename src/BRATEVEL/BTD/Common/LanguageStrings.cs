@@ -497,9 +497,9 @@ namespace BRATEVEL.BTD.Common
                                     Translation = (string)reader[LanguageName]
                                 };
 
-                                string z1 = reader["Tag"].ToString();
+                                string tag = reader["Tag"].ToString();
 
-                                Translations.Add(z1, te);            // add entry to dictionary
+                                Translations.Add(tag, te);            // add entry to dictionary
                             }
                         }
                     }
