@@ -580,7 +580,7 @@ namespace LW_Client300
                 rdd.WarningFlags = 0;
                 rdd.SelftestFlags = SelftestFlagsTextBox.Text;
                 rdd.SelftestFlags = (rdd.SelftestFlags + "00000").Substring(0, 5);
-                rdd.NewOperatingMode = 1;
+                rdd.NewOperatingMode = BTDOperatingModeCodes.SAMPLING;
                 rdd.Flashes = new FlashInfoStruct[4];
                 // Only one flash is sent, so i stays 0 and the flash time has no offset.
                 int i = 0;

@@ -563,7 +563,7 @@ namespace LW_Client300
 				return;
 			}
 			// If the BTD is running, stop it
-			if (btdConfiguration.operatingMode == 1)
+			if (btdConfiguration.operatingMode == BTDOperatingModeCodes.SAMPLING)
 			{
 				SetNextSequencePartWithAck(RawCommandStates.FTUWaitingForConfigAfterStopSampling);
 				_bTDRawCommands.SendStopBTDSampling();
@@ -594,7 +594,7 @@ namespace LW_Client300
 				return;
 			}
 			// If the BTD is running, stop it
-			if (btdConfiguration.operatingMode == 1)
+			if (btdConfiguration.operatingMode == BTDOperatingModeCodes.SAMPLING)
 			{
 				SetNextSequencePartWithAck(RawCommandStates.SiteCharWaitingForConfigAfterStopSampling);
 				_bTDRawCommands.SendStopBTDSampling();

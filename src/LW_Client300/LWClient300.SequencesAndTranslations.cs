@@ -133,7 +133,7 @@ namespace LW_Client300
         {
             if (BTDSequenceState != RawCommandStates.Idle)
             {
-                _swDebugLogFile.Write("Server Busy sending Command to BTD", 4);
+                _swDebugLogFile.Write("Server Busy sending Command to BTD", (ushort)SwDebug.LogCategories.CommandDecodeError);
                 MessageBox.Show(TranslateAdministratorTab("ServerBusy"), GenericTranslate("Attention"), MessageBoxButtons.OK, MessageBoxIcon.Warning);
                 return false;
             }

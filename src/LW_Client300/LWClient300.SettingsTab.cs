@@ -630,11 +630,11 @@ namespace LW_Client300
             _swDebugLogFile = new GenericLogFile
             {
                 FileOptions = GenericLogFile.OptionFlags.Enabled | GenericLogFile.OptionFlags.OutputDateTime | GenericLogFile.OptionFlags.DateTimeMessageLocalTime | GenericLogFile.OptionFlags.DateTimeFileLocalTime | GenericLogFile.OptionFlags.VerboseExceptions,
-                FileCategories = 65149,  // event log file individual category enables
+                FileCategories = (ushort)SwDebug.LogCategories.AllButLogging,  // event log file individual category enables
                 ConsoleOptions = GenericLogFile.OptionFlags.None,
-                ConsoleCategories = (ushort)65535,    // console output individual category enables
+                ConsoleCategories = GenericLogFile.CategoryAll,    // console output individual category enables
                 TextBoxOptions = GenericLogFile.OptionFlags.Enabled | GenericLogFile.OptionFlags.ClearEnabled,
-                TextBoxCategories = 65149,  // individual category enables for capture to text box
+                TextBoxCategories = (ushort)SwDebug.LogCategories.AllButLogging,  // individual category enables for capture to text box
                 MessageBoxOptions = GenericLogFile.OptionFlags.None,         // message box output options
                 MessageBoxCategories = 14,  // message box individual category enables
                 AutoNewFilePeriodSeconds = 86400
@@ -648,8 +648,7 @@ namespace LW_Client300
 
             // The file is opened with a UTC time, but a local-time line is written at once so the
             // log shows the local start time.
-            DateTime h = DateTime.UtcNow;
-            _swDebugLogFile.Open(swDebugLogFolderPath, "LWC Software Debug", h);
+            _swDebugLogFile.Open(swDebugLogFolderPath, "LWC Software Debug", DateTime.UtcNow);
             SwDebugLogNewFileTime();
         }
 
@@ -659,9 +658,9 @@ namespace LW_Client300
             _terminalLogFile = new GenericLogFile
             {
                 FileOptions = GenericLogFile.OptionFlags.Enabled | GenericLogFile.OptionFlags.OutputDateTime | GenericLogFile.OptionFlags.DateTimeMessageLocalTime | GenericLogFile.OptionFlags.DateTimeFileLocalTime | GenericLogFile.OptionFlags.VerboseExceptions,
-                FileCategories = 65533,  // event log file individual category enables
+                FileCategories = (ushort)TerminalLog.LogCategories.AllButLogging,  // event log file individual category enables
                 ConsoleOptions = GenericLogFile.OptionFlags.None,
-                ConsoleCategories = (ushort)65535,    // console output individual category enables
+                ConsoleCategories = GenericLogFile.CategoryAll,    // console output individual category enables
                 TextBoxOptions = GenericLogFile.OptionFlags.Enabled | GenericLogFile.OptionFlags.ClearEnabled,
                 TextBoxCategories = 204,  // individual category enables for capture to text box
                 MessageBoxOptions = GenericLogFile.OptionFlags.None,            // message box output options
@@ -672,8 +671,7 @@ namespace LW_Client300
             _terminalLogFile.SetOutputTextBox(TerminalTextBox);
             _terminalLogFile.TextBoxMaxLines = 100;
 
-            DateTime h = DateTime.UtcNow;
-            _terminalLogFile.Open(terminalLogFolderPath, "LWC Terminal", h);
+            _terminalLogFile.Open(terminalLogFolderPath, "LWC Terminal", DateTime.UtcNow);
             TerminalLogNewFileTime();
         }
 
@@ -690,7 +688,7 @@ namespace LW_Client300
             timeLogString = timeLogString.Substring(0, timeLogString.Length - 1);
             timeLogString += localTime.ToString("%K", DateTimeFormatInfo.InvariantInfo);
 
-            _swDebugLogFile.Write("New file started at local time: " + timeLogString, (ushort)1);
+            _swDebugLogFile.Write("New file started at local time: " + timeLogString, GenericLogFile.CategoryGeneral);
         }
 
         private void TerminalLogNewFileTime()
@@ -700,7 +698,7 @@ namespace LW_Client300
             timeLogString = timeLogString.Substring(0, timeLogString.Length - 1);
             timeLogString += localTime.ToString("%K", DateTimeFormatInfo.InvariantInfo);
 
-            _terminalLogFile.Write("New file started at local time: " + timeLogString, (ushort)1);
+            _terminalLogFile.Write("New file started at local time: " + timeLogString, GenericLogFile.CategoryGeneral);
         }
         #endregion
 

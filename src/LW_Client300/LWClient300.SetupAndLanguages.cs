@@ -639,7 +639,7 @@ namespace LW_Client300
             return;
           }
         }
-        _swDebugLogFile.Write("Language name not found in ComboboxSetting Language", (ushort)1);
+        _swDebugLogFile.Write("Language name not found in ComboboxSetting Language", GenericLogFile.CategoryGeneral);
       }
     }
 

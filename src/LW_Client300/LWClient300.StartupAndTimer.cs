@@ -786,7 +786,7 @@ namespace LW_Client300
 					this.StopBTDSamplingButton.Enabled = false;
 					this.StartBTDSamplingButton.Enabled = false;
 				}
-				else if (this.btdConfiguration.operatingMode == 1)
+				else if (this.btdConfiguration.operatingMode == BTDOperatingModeCodes.SAMPLING)
 				{
 					this.StartBTDSamplingButton.Enabled = false;
 					this.StopBTDSamplingButton.Enabled = true;
@@ -830,7 +830,7 @@ namespace LW_Client300
 				}
 				else
 				{
-					if (this.btdConfiguration.operatingMode == 1)
+					if (this.btdConfiguration.operatingMode == BTDOperatingModeCodes.SAMPLING)
 					{
 						this.NotSamplingLabel.Visible = false;
 					}

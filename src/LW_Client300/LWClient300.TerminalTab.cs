@@ -196,11 +196,11 @@ namespace LW_Client300
             }
             if (ShowRxMessagesCheckBox.Checked)
             {
-                _terminalLogFile.TextBoxCategories |= 8;
+                _terminalLogFile.TextBoxCategories |= (ushort)TerminalLog.LogCategories.RxCommand;
             }
             else
             {
-                ushort flag = 8;
+                ushort flag = (ushort)TerminalLog.LogCategories.RxCommand;
                 // ~flag promotes the ushort to int, so the result is cast back to fit
                 // TextBoxCategories. For example, 8 becomes 65527, which clears only that bit.
                 _terminalLogFile.TextBoxCategories &= (ushort)~flag;
@@ -218,10 +218,10 @@ namespace LW_Client300
             }
             if (ShowTxMessagesCheckBox.Checked)
             {
-                _terminalLogFile.TextBoxCategories |= 4;
+                _terminalLogFile.TextBoxCategories |= (ushort)TerminalLog.LogCategories.TxCommand;
                 return;
             }
-            ushort flag = 4;
+            ushort flag = (ushort)TerminalLog.LogCategories.TxCommand;
             _terminalLogFile.TextBoxCategories &= (ushort)~flag;
         }
 
@@ -233,10 +233,10 @@ namespace LW_Client300
             }
             if (ShowTerminalCommandsCheckBox.Checked)
             {
-                _terminalLogFile.TextBoxCategories |= 16;
+                _terminalLogFile.TextBoxCategories |= (ushort)TerminalLog.LogCategories.TerminalCommand;
                 return;
             }
-            ushort flag = 16;
+            ushort flag = (ushort)TerminalLog.LogCategories.TerminalCommand;
             _terminalLogFile.TextBoxCategories &= (ushort)~flag;
         }
 
@@ -248,10 +248,10 @@ namespace LW_Client300
             }
             if (ShowTerminalResponsesCheckBox.Checked)
             {
-                _terminalLogFile.TextBoxCategories |= 32;
+                _terminalLogFile.TextBoxCategories |= (ushort)TerminalLog.LogCategories.TerminalResponse;
                 return;
             }
-            ushort flag = 32;
+            ushort flag = (ushort)TerminalLog.LogCategories.TerminalResponse;
             _terminalLogFile.TextBoxCategories &= (ushort)~flag;
         }
 
@@ -263,10 +263,10 @@ namespace LW_Client300
             }
             if (ShowTerminalOtherCheckBox.Checked)
             {
-                _terminalLogFile.TextBoxCategories |= 64;
+                _terminalLogFile.TextBoxCategories |= (ushort)TerminalLog.LogCategories.TerminalOther;
                 return;
             }
-            ushort flag = 64;
+            ushort flag = (ushort)TerminalLog.LogCategories.TerminalOther;
             _terminalLogFile.TextBoxCategories &= (ushort)~flag;
         }
 
@@ -416,14 +416,14 @@ namespace LW_Client300
         {
             if (ShowTerminalMessagesCheckBox.Checked)
             {
-                _swDebugLogFile.TextBoxCategories |= 128;
-                _swDebugLogFile.TextBoxCategories |= 256;
+                _swDebugLogFile.TextBoxCategories |= (ushort)SwDebug.LogCategories.ServerRxTerminal;
+                _swDebugLogFile.TextBoxCategories |= (ushort)SwDebug.LogCategories.ServerTxTerminal;
                 return;
             }
-            // 65407 is 65535 - 128 and 65279 is 65535 - 256, so these two masks clear the same
-            // bits that the branch above sets and leave every other category as it is.
-            _swDebugLogFile.TextBoxCategories &= 65407;
-            _swDebugLogFile.TextBoxCategories &= 65279;
+            // These two masks clear the same bits that the branch above sets and leave every other
+            // category as it is.
+            _swDebugLogFile.TextBoxCategories &= (ushort)(SwDebug.LogCategories.All & ~SwDebug.LogCategories.ServerRxTerminal);
+            _swDebugLogFile.TextBoxCategories &= (ushort)(SwDebug.LogCategories.All & ~SwDebug.LogCategories.ServerTxTerminal);
         }
 
         private void SoftwareDebugTextBox_MouseDoubleClick(object sender, MouseEventArgs e)

@@ -562,7 +562,7 @@ namespace BRATEVEL.BTD.AnyClient
 
             btdConfiguration.configFlags = int.Parse(splitStrings[idx++], CultureInfo.InvariantCulture);
             // Flash data always sets the operating mode to 1, whatever the unit last reported.
-            btdConfiguration.operatingMode = 1;
+            btdConfiguration.operatingMode = BTDOperatingModeCodes.SAMPLING;
 
             int distFlashCount = int.Parse(splitStrings[idx++], CultureInfo.InvariantCulture);
             idx++; //DistCloudCount no longer reported

@@ -445,7 +445,7 @@ namespace BRATEVEL.BTD.Common
             {
                 // The log object may be null here, unlike in the import methods, so it is called
                 // conditionally.
-                swDebugLogFile?.Write("Install Language File Error", ex, 4096);
+                swDebugLogFile?.Write("Install Language File Error", ex, (ushort)SwDebug.LogCategories.DBError);
 
                 MessageBox.Show(
                 languageCopyErrorString,
