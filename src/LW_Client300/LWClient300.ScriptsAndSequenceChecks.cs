@@ -454,7 +454,7 @@ namespace LW_Client300
 					// device afterwards.
 					if (_fTUTestSettingUp)
 					{
-						scf = (float)1.0;
+						scf = 1.0f;
 					}
 					else
 					{
@@ -576,7 +576,7 @@ namespace LW_Client300
 				float scf;
 				if (_fTUTestSettingUp)
 				{
-					scf = (float)1.0;
+					scf = 1.0f;
 				}
 				else
 				{

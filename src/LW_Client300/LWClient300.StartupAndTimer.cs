@@ -510,11 +510,7 @@ namespace LW_Client300
 					this.btdConfiguration.ndRange,
 					this.btdConfiguration.fdRange
 				};
-				FlashProc flashProc = this._flashProc;
-				if (flashProc != null)
-				{
-					flashProc.DrawLines(e, this.FlashMapPictureBox.Width, ranges, this.btdConfiguration.fdRange, this.GetFlashDisplayTimeSecs(), this.BTDConnected, this.btdConfiguration.DfFitted);
-				}
+				this._flashProc?.DrawLines(e, this.FlashMapPictureBox.Width, ranges, this.btdConfiguration.fdRange, this.GetFlashDisplayTimeSecs(), this.BTDConnected, this.btdConfiguration.DfFitted);
 				return;
 			}
 		}
@@ -868,16 +864,8 @@ namespace LW_Client300
 			this.ReplayFile();
 			this.CheckBTDState();
 			this.BTDSeqCheckTimeOuts();
-			BTDNVRam btdnvram = this._bTDNVRam;
-			if (btdnvram != null)
-			{
-				btdnvram.CheckTimeOuts();
-			}
-			BRATEVEL.BTD.AnyClient.BTDScript btdscript = this._bTDScript;
-			if (btdscript != null)
-			{
-				btdscript.CheckTimeOuts();
-			}
+			this._bTDNVRam?.CheckTimeOuts();
+			this._bTDScript?.CheckTimeOuts();
 			this.CheckServerCommandProgress();
 			this.CheckActivityMonitor();
 			this.CheckSystemStatus(this.statusLampsToggle);

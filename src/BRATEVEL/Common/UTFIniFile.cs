@@ -735,8 +735,7 @@ namespace BRATEVEL.Common
             {
                 // Parsing uses the invariant culture, so '.' is the decimal separator whatever the
                 // machine locale is. Any parse failure returns Default.
-                double result = double.Parse(sValue, CultureInfo.InvariantCulture);
-                return result;
+                return double.Parse(sValue, CultureInfo.InvariantCulture);
             }
             catch
             {

@@ -176,8 +176,7 @@ namespace BRATEVEL.BTD.Common
         /// <returns></returns>
         public static SQLiteConnection SetupLanguagesDatabase(string LanguagesDatabasePath)
         {
-            SQLiteConnection x = new SQLiteConnection(@"Data Source=" + LanguagesDatabasePath + @";Version=3;");
-            return x;
+            return new SQLiteConnection(@"Data Source=" + LanguagesDatabasePath + @";Version=3;");
         }
 
 

@@ -301,7 +301,6 @@ namespace BRATEVEL.BTD.Server {
                     stream.ReadTimeout = 300000;
 
                     // Poll if no client socket activity
-                    int available = clientSocket.ReceiveBufferSize;
                     if (!stream.DataAvailable) {
                         if (!ConnectCompleted) {
                             if (lastMessageTimer.ElapsedMilliseconds >= serverConnectingTimeoutSecs*1000) {
