@@ -27,7 +27,7 @@ namespace LW_Client300
 		}
 
 		/// <summary>
-		/// Which script the administrator tab's script job runs.
+		/// Which script the administrator tab runs: the diagnostics or the parameters file.
 		/// </summary>
 		private enum BTDAdminCommandsType
 		{
