@@ -26,12 +26,12 @@ namespace BRATEVEL.Common
         public const int vbWhite = vbRed + vbGreen + vbBlue;
 
         // Additional colours
-        public const int iniLightRed = vbRed | darkenMask;
-        public const int iniLightBlue = vbBlue | darkenMask;
-        public const int iniLightGreen = vbGreen | darkenMask;
-        public const int iniLightCyan = vbCyan | darkenMask;
-        public const int iniLightMagenta = vbMagenta | darkenMask;
-        public const int iniLightYellow = vbYellow | darkenMask;
+        public const int iniLightRed = vbRed | lightenMask;
+        public const int iniLightBlue = vbBlue | lightenMask;
+        public const int iniLightGreen = vbGreen | lightenMask;
+        public const int iniLightCyan = vbCyan | lightenMask;
+        public const int iniLightMagenta = vbMagenta | lightenMask;
+        public const int iniLightYellow = vbYellow | lightenMask;
         /// <summary>
         /// AND with 0x808080 keeps only each channel's top bit. Red 0x0000FF becomes 0x000080, and
         /// blue becomes 0x800000.
