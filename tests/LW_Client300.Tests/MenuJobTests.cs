@@ -159,6 +159,8 @@ public class MenuJobTests
     {
         using (var client = new RunningClient(""))
         {
+            // The stand-in's map server is up once the program has found the stand-in.
+            client.WaitConnected();
             string cache = Path.Combine(client.DataFolder, "Map Files"), index = "";
             bool offDisablesGenerate = false;
             int one = 0, all = 0, cleared = -1;
