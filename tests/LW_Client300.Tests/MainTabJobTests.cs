@@ -89,8 +89,9 @@ public class MainTabJobTests
     {
         using (var client = new RunningClient(null, c =>
         {
-            new IniFile(c.IniPath).WriteString("RangesColours", "OverheadColour", "Red");
-            new IniFile(c.IniPath).WriteString("RangesColours", "VicinityColour", "0x7300FF00");
+            var ini = new IniFile(c.IniPath);
+            ini.WriteString("RangesColours", "OverheadColour", "Red");
+            ini.WriteString("RangesColours", "VicinityColour", "0x7300FF00");
         }))
         {
             object flashProc = client.Get<object>("_flashProc");
