@@ -473,11 +473,11 @@ namespace LW_Client300
             {
                 if (flashes[i].flashDistance <= btdConfiguration.OuterRange)
                 {
+                    // The entry is stamped with PC time before it is handed on, as the flash
+                    // processor ages flashes by PC time.
+                    flashes[i].flashTime = PCTime();
                     _flashProc.AddFlash(flashes[i], SetAlertWarning);
                     AddFlashToActivityLog(flashes[i], warningFlags);
-                    // The entry is stamped with PC time only after it has been handed to the flash
-                    // processor and the activity log.
-                    flashes[i].flashTime = PCTime();
                 }
             }
             // activity log

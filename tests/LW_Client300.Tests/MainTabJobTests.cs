@@ -73,6 +73,18 @@ public class MainTabJobTests
     }
 
     [Fact]
+    public void J01_flashes_from_a_sensor_whose_clock_is_two_hours_behind_are_counted_when_they_arrive()
+    {
+        using (var client = RunningClient.Licensed())
+        {
+            DateTime sensorTime = DateTime.Now.AddHours(-2);
+            var flash = new FlashInfoStruct { flashTime = sensorTime, flashDistance = 300 };
+            client.Form.ActionFDATA(sensorTime, 0, new[] { flash }, 0, 0, 1);
+            Assert.True(client.Pump(() => client.Get<Label>("OverheadCountLabel").Text == "1"));
+        }
+    }
+
+    [Fact]
     public void J01_a_map_that_could_not_be_downloaded_is_fetched_once_the_map_server_answers()
     {
         using (var client = RunningClient.Licensed("", c => new IniFile(c.IniPath).WriteString("Mapping", "GoogleServerURL", "http://127.0.0.1:1")))
