@@ -1,10 +1,12 @@
 using System;
 using System.IO;
 using System.Reflection;
+using System.Text;
 using System.Windows.Forms;
 using BRATEVEL.BTD.Common;
 using BRATEVEL.BTD.NetworkSettings;
 using BRATEVEL.BTD.Server;
+using BRATEVEL.Common;
 using BRATEVEL.VALRETEC.AnyClient;
 using BRATEVEL.XMLClient300Settings;
 using Xunit;
@@ -150,6 +152,21 @@ public class MenuJobTests
             Assert.True(client.SawMessage("Bad Connection Port"));
             Assert.Equal(client.ConnectionPort, client.Get<LWServer>("_lWServer").ConnectionPort);
         }
+    }
+
+    [Fact]
+    public void Mapping_cache_index_that_could_not_be_read_keeps_its_entries_when_a_map_is_added_later()
+    {
+        string index = Path.GetTempFileName();
+        File.WriteAllText(index, "[Files]\r\nmap1.png=1,2,3\r\n");
+        UTFIniFile cacheIndex;
+        // Another program holds the index while it is read and lets it go before the write.
+        using (File.Open(index, FileMode.Open, FileAccess.ReadWrite, FileShare.None))
+            cacheIndex = new UTFIniFile(index, Encoding.UTF8);
+        using (cacheIndex)
+            cacheIndex.WriteString("Files", "map2.png", "4,5,6");
+        Assert.Contains("map1.png=1,2,3", File.ReadAllText(index));
+        File.Delete(index);
     }
 
     static int Maps(string folder) { return Directory.GetFiles(folder, "*.png").Length; }

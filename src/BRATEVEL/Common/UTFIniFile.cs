@@ -82,6 +82,7 @@ namespace BRATEVEL.Common
         private OrderedDictionary _sections = new OrderedDictionary();
         private readonly string _iniFilePath;
         private bool _fileModified;
+        private bool _loadFailed;
 
         /// <summary>
         /// Contains ini file and section lines (all others are key lines within sections)
@@ -206,14 +207,14 @@ namespace BRATEVEL.Common
         {
             // When no encoding is given, UTF-8 is kept unless a byte order mark found on load
             // replaces it. Every load failure is swallowed, which leaves an empty or partly filled
-            // object.
+            // object that Flush never writes back.
             _encodingSpecified = false;
             try
             {
                 _iniFilePath = iniFilePath;
                 LoadIniFile();
             }
-            catch (Exception) { }
+            catch (Exception) { _loadFailed = true; }
         }
 
         public UTFIniFile(string iniFilePath, Encoding encoding)
@@ -225,7 +226,7 @@ namespace BRATEVEL.Common
                 _iniFilePath = iniFilePath;
                 LoadIniFile();
             }
-            catch (Exception) { }
+            catch (Exception) { _loadFailed = true; }
         }
 
         public void Dispose()
@@ -376,9 +377,9 @@ namespace BRATEVEL.Common
         /// </summary>
         public void Flush()
         {
-            // Nothing is written unless a Write or Remove call set the flag. Exceptions while
-            // writing are swallowed and the flag is still cleared.
-            if (_fileModified)
+            // Nothing is written unless a Write or Remove call set the flag, nor over a file that
+            // failed to load. Exceptions while writing are swallowed and the flag is still cleared.
+            if (_fileModified && !_loadFailed)
             {
                 try
                 {
